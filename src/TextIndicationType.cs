@@ -1,0 +1,7 @@
+/// <summary>
+/// Ways an indicator shows text.
+/// </summary>
+public enum TextIndicationType {
+    Value,
+    Sectors,
+}
