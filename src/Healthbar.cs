@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Required beside SpriteDatabase.
+/// </summary>
+public class Healthbar : MonoBehaviour {
+}
