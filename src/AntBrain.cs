@@ -1115,6 +1115,7 @@ public class AntBrain : MonoBehaviour
 				
 				if (col.gameObject.name == "berry") {
 					
+					this.navagent.enabled = true;
 					this.navagent.Stop ();
 					this.obj = "zuckercube";
 					this.target = col.gameObject;

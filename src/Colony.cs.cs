@@ -254,6 +254,9 @@ public class Colony : MonoBehaviour
         selctor.SetActive(false);
         GameObject.Find("Canvas").GetComponent<Canvas>().enabled = true;
         ants = PlayerPrefs.GetInt("colonysize", 6);
+        maxpart = ants / 2;
+        load("soldier");
+        load("nurse");
 
         btn.SetActive(false);
         img.SetActive(false);
@@ -283,6 +286,7 @@ public class Colony : MonoBehaviour
         }
     }
     public void delete() {
+        File.Delete(Application.persistentDataPath + "/savegame");
         GameObject.Find("TextBtn").GetComponent<Text>().text = "New Game";
         GameObject.Find("ButtonDelte").GetComponent<Image>().enabled = false;
         GameObject.Find("TextD").GetComponent<Text>().enabled = false;

@@ -699,10 +699,19 @@ public class FirstPersonExample : MonoBehaviour
 
         if (col.gameObject.tag == "ant")
         {
-
+            followerAnt = col.gameObject;
+            queenfollow = false;
+            detetctDistans = true;
+            GameObject.Find("btnFollow").GetComponent<Image>().enabled = true;
+            GameObject.Find("btnFollow").GetComponent<Button>().enabled = true;
         }
         if (col.gameObject.tag == "queen")
         {
+            followerAnt = col.gameObject;
+            queenfollow = true;
+            detetctDistans = true;
+            GameObject.Find("btnFollowqueen").GetComponent<Image>().enabled = true;
+            GameObject.Find("btnFollowqueen").GetComponent<Button>().enabled = true;
             animalstatus.SetActive(true);
             animalstatus.GetComponent<Text>().text = "Queen";
             GameObject.Find("food_text").GetComponent<UnityEngine.UI.Text>().text = "Food";
@@ -865,12 +874,11 @@ public class FirstPersonExample : MonoBehaviour
     GameObject finalpheromondest;
 
     /// <summary>
-    /// pheromondes is never assigned in this class, so this only has an effect if it is set
-    /// elsewhere.
+    /// Makes the sugar source that the player last touched the destination of the trail.
     /// </summary>
     public void setAsPhermonDest()
     {
-        finalpheromondest = pheromondes;
+        finalpheromondest = PheromonPointTo;
     }
 
     public void setPheromonTrail()

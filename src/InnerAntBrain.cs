@@ -38,7 +38,6 @@ public class InnerAntBrain : MonoBehaviour {
 			lookRotation = transform.rotation;
 		}
 		weakness = UnityEngine.Random.Range(0, 3);
-		anttype = "nurse3";
 
         ant = FindChild("ant prefab", "ant");
         mr = ant.GetComponent<SkinnedMeshRenderer>();

@@ -182,7 +182,7 @@ public class insectAI : MonoBehaviour {
 	}
 	void AttackTarget()
 	{
-		if(targetObject.name == "Player")
+		if(targetObject.name == "player")
 		{
 			targetObject.GetComponent<FirstPersonExample>().helath-=damagetotarget;
 		}

@@ -36,7 +36,8 @@ namespace UnityEngine
 		/// <summary>Registers the builder that creates a scene's objects.</summary>
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
 
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
+		/// <summary>Every live object, active or not, in the order they were made.</summary>
+		public static IEnumerable<GameObject> All { get { return objects.ToList(); } }
 
 		/// <summary>Forgets every object, timer and contact: a fresh start of the program.</summary>
 		public static void Reset()
