@@ -42,8 +42,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, timer and contact: a fresh start of the program.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects) go.destroyed = true;
-			objects.Clear();
+			foreach (GameObject go in objects.ToList()) Kill(go);
 			destroyQueue.Clear();
 			invokes.Clear();
 			coroutines.Clear();
@@ -53,6 +52,7 @@ namespace UnityEngine
 			quit = false;
 			activeScene = string.Empty;
 			Input.Reset();
+			UnityEngine.Advertisements.Advertisement.initialized = false;
 		}
 
 		internal static void Register(GameObject go)

@@ -109,8 +109,7 @@ namespace UnityEngine.Advertisements
 {
 	public static class Advertisement
 	{
-		static bool initialized;
-		public static int shown;
+		internal static bool initialized;
 
 		public static void Initialize(string gameId)
 		{
@@ -122,7 +121,6 @@ namespace UnityEngine.Advertisements
 
 		public static void Show()
 		{
-			shown++;
 			Debug.Log("Ad shown");
 		}
 	}
