@@ -18,6 +18,7 @@ public sealed class Game : IDisposable
 
 	public Game()
 	{
+		Directory.CreateDirectory(Data);
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Data);
 		Debug.output = Log;
 		UnityEngine.Random.InitState(7);
