@@ -139,17 +139,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Calls a public method by name, as a UI button does; false if there is none.</summary>
-		public static bool SendClick(Component c, string name, object[] args)
-		{
-			MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-			if (m == null) return false;
-			try { m.Invoke(c, args); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-			return true;
-		}
-
 		static bool Live(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
 		static IEnumerable<MonoBehaviour> Behaviours()
@@ -343,8 +332,6 @@ namespace UnityEngine
 				if (t < 0 || t > maxDistance || t >= best) continue;
 				best = t;
 				hit.collider = c;
-				hit.distance = t;
-				hit.point = ray.origin + ray.direction * t;
 			}
 			return hit.collider != null;
 		}

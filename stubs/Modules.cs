@@ -99,7 +99,6 @@ namespace UnityEngine.UI
 
 	public class Slider : Behaviour
 	{
-		public float minValue;
 		public float maxValue = 1f;
 		public float value;
 	}

@@ -88,8 +88,6 @@ namespace UnityEngine
 			if (d.magnitude > 1e-5f) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 	}
 

@@ -124,6 +124,21 @@ public class LifeTests
 	}
 
 	[Fact]
+	public void ANursePicksOnlyAnOpenChamber()
+	{
+		using Game g = new Game();
+		g.Colony();
+		g.Run("wait 0.05");
+		bool[] kammer = g.Get<Colony>("Colony").kammer;
+		kammer[0] = kammer[1] = false;
+		kammer[7] = true;
+		g.Run("click Admanager loadAddforaNewAnt", "wait 0.05");
+		Vector3 goal = g.Ants("nurse").Single().GetComponent<UnityEngine.AI.NavMeshAgent>().destination;
+		Assert.InRange(goal.x, 820, 860);
+		Assert.Equal(6, goal.y);
+	}
+
+	[Fact]
 	public void ANurseFeedsTheQueenSugarAndALarvaProteinByTouch()
 	{
 		using Game g = new Game();
@@ -199,7 +214,7 @@ public class LifeTests
 		g.Run("wait 41");
 		Assert.Equal(50, larva.protein);
 		Assert.Equal(1.1f, larva.transform.localScale.x);
-		Assert.Equal("50/100 % Protein", larva.transform.GetChild(0).GetComponent<TextMesh>().text);
+		Assert.Equal("50/100 % Protein", Child(larva.gameObject, "TextLarva").GetComponent<TextMesh>().text);
 		g.Run("wait 40");
 		Assert.Equal(1.7f, larva.transform.localScale.x);
 		g.Run("wait 31");
@@ -225,13 +240,15 @@ public class LifeTests
 		float health = g.Get<FirstPersonExample>("player").helath;
 		g.Run("wait 4.1");
 		Assert.Equal(health - 5, g.Get<FirstPersonExample>("player").helath, 0);
+		g.Run("put player 700 0 300", "wait 0.05");
+		Assert.Equal(0, spider.mode);
 
 		spider.health = 0;
 		g.Run("wait 0.3");
 		Assert.Equal(3, spider.mode);
 		Assert.True(spider.isdead);
 		spider.foodsize = 1;
-		g.Run("put Recluse_Spider 0 0 0", "wait 0.05", "put Recluse_Spider 700 0 105", "wait 0.1");
+		g.Run("put Recluse_Spider 0 0 0", "wait 0.05", "put Recluse_Spider 700 0 305", "wait 0.1");
 		Assert.Null(g.Obj("Recluse Spider"));
 	}
 

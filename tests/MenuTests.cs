@@ -46,6 +46,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ACommandNamingNoObjectOrMethodPrintsAnErrorAndTheRunGoesOn()
+	{
+		using Game g = new Game();
+		string log = g.Run("click Nothing load", "click Loader fly", "show Nothing", "wait x", "click Loader checkPAth");
+		Assert.Contains("error: no object Nothing", log);
+		Assert.Contains("error: no method fly on Loader", log);
+		Assert.Contains("error: cannot read 'wait x'", log);
+		Assert.True(g.Get<Canvas>("CanvasLoad").enabled);
+	}
+
+	[Fact]
 	public void CloseQuitsTheGame()
 	{
 		using Game g = new Game();

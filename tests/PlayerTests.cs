@@ -72,6 +72,8 @@ public class PlayerTests
 		g.Run("click player releaseManidbula");
 		Assert.Null(g.Obj("berry").transform.parent);
 		Assert.True(g.Get<Collider>("berry").enabled);
+		g.Run("put berry 600 0 60", "put player 600 0 56", "wait 0.05", "put player 600 0 45", "wait 0.05");
+		Assert.False(g.Get<Button>("buttonget").enabled);
 	}
 
 	[Fact]
