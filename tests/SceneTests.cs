@@ -95,8 +95,10 @@ public class SceneTests
 		Transform car = g.Obj("Car").transform;
 		Assert.True(car.position.x > 20 && car.position.z > 20);
 		Assert.True(car.forward.x > 0.3f);
-		g.Run("touch moveJoystick 0 0", "touch steeringWheel 0 0", "axis Vertical -1", "wait 1", "axis Vertical 0");
-		Assert.True(car.forward.x > 0.3f);
+		Vector3 before = car.position;
+		g.Run("touch moveJoystick 0 0", "touch steeringWheel 0 0", "axis Vertical -1", "axis Horizontal 1", "wait 1", "axis Vertical 0");
+		Assert.True(Vector3.Dot(car.position - before, car.forward) < -4);
+		Assert.True(car.forward.x > 0.8f);
 		Transform camera = g.Obj("DemoCamera").transform;
 		Assert.Equal(g.Obj("Pivot").transform, camera.parent);
 		Assert.True(Vector3.Distance(camera.position, new Vector3(20, 10, 0)) > 0.5f);
