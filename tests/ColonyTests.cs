@@ -45,7 +45,7 @@ public class ColonyTests
 		Assert.Equal(1, PlayerPrefs.GetInt("ant_kind"));
 		Assert.Equal(6, g.Get<Colony>("Colony").NummberofAnts);
 		AntBrain soldier = g.Ants("soldier").Last();
-		Assert.True(soldier.transform.Cast<Transform>().Single(t => t.name == "AntWarrior").gameObject.activeSelf);
+		Assert.True(Game.Child(soldier.gameObject, "AntWarrior").gameObject.activeSelf);
 		g.Run("click Selector setcamponotusant");
 		Assert.Equal(2, PlayerPrefs.GetInt("ant_kind"));
 	}

@@ -40,6 +40,12 @@ public sealed class Game : IDisposable
 
 	public T Get<T>(string name) where T : class { return Obj(name).GetComponent<T>(); }
 
+	/// <summary>The direct child of that name, such as what an ant or the player carries.</summary>
+	public static Transform Child(GameObject parent, string name)
+	{
+		return parent.transform.Cast<Transform>().FirstOrDefault(t => t.name == name);
+	}
+
 	public string Save { get { return Path.Combine(Data, "savegame"); } }
 
 	/// <summary>From the menu into the colony scene, with no colony generated yet.</summary>

@@ -5,11 +5,6 @@ using Xunit;
 
 public class LifeTests
 {
-	static Transform Child(GameObject parent, string name)
-	{
-		return parent.transform.Cast<Transform>().FirstOrDefault(t => t.name == name);
-	}
-
 	[Fact]
 	public void ASoldierCarriesSugarToTheFoodChamberMarkingTheWayAndWalksBackByTheMarkers()
 	{
@@ -22,7 +17,7 @@ public class LifeTests
 		g.Run("wait 2.6");
 		Assert.Equal(10, g.Get<Colony>("Colony").carbon);
 		Assert.Equal(9.5f, g.Obj("Honey").transform.localScale.x);
-		Assert.Equal("zuckerM", Child(soldier.gameObject, "zucarcube(Clone)").tag);
+		Assert.Equal("zuckerM", Game.Child(soldier.gameObject, "zucarcube(Clone)").tag);
 		g.Run("wait 5");
 		Assert.Equal(4, soldier.mode);
 		Assert.NotNull(g.Obj("Pheromon(Clone)"));
@@ -82,7 +77,7 @@ public class LifeTests
 		at = spider.transform.position;
 		h.Run("put antpre 0 0 0", "wait 0.05", "put antpre " + at.x + " 0 " + (at.z - 3), "wait 2.6");
 		Assert.Equal(10, h.Get<Colony>("Colony").protien);
-		Assert.Equal("spiderM", Child(soldier.gameObject, "spiderobj(Clone)").tag);
+		Assert.Equal("spiderM", Game.Child(soldier.gameObject, "spiderobj(Clone)").tag);
 	}
 
 	[Fact]
@@ -214,7 +209,7 @@ public class LifeTests
 		g.Run("wait 41");
 		Assert.Equal(50, larva.protein);
 		Assert.Equal(1.1f, larva.transform.localScale.x);
-		Assert.Equal("50/100 % Protein", Child(larva.gameObject, "TextLarva").GetComponent<TextMesh>().text);
+		Assert.Equal("50/100 % Protein", Game.Child(larva.gameObject, "TextLarva").GetComponent<TextMesh>().text);
 		g.Run("wait 40");
 		Assert.Equal(1.7f, larva.transform.localScale.x);
 		g.Run("wait 31");
@@ -258,20 +253,20 @@ public class LifeTests
 		using Game g = new Game();
 		g.Colony();
 		g.Run("wait 0.5");
-		Assert.Equal("mantis_walk", Child(g.Obj("Praying Mantis"), "Insect Praying Mantis FBX").GetComponent<Animation>().clip);
-		Assert.Equal("scorpion_walk", Child(g.Obj("Scorpion"), "Insect Scorpion FBX").GetComponent<Animation>().clip);
+		Assert.Equal("mantis_walk", Game.Child(g.Obj("Praying Mantis"), "Insect Praying Mantis FBX").GetComponent<Animation>().clip);
+		Assert.Equal("scorpion_walk", Game.Child(g.Obj("Scorpion"), "Insect Scorpion FBX").GetComponent<Animation>().clip);
 		Vector3 ant = g.Obj("antpre").transform.position;
 		g.Run("put Praying_Mantis 700 0 105", "put Scorpion " + ant.x + " 0 " + (ant.z - 2), "wait 0.1");
 		Insectbehavoru mantis = g.Get<Insectbehavoru>("Praying Mantis");
 		Assert.Equal(4, mantis.healt);
 		Assert.Equal(g.Obj("player"), mantis.target);
-		Assert.Equal("mantis_attack", Child(g.Obj("Praying Mantis"), "Insect Praying Mantis FBX").GetComponent<Animation>().clip);
+		Assert.Equal("mantis_attack", Game.Child(g.Obj("Praying Mantis"), "Insect Praying Mantis FBX").GetComponent<Animation>().clip);
 		Assert.Equal(g.Obj("antpre"), g.Get<Insectbehavoru>("Scorpion").target);
 		g.Run("wait 10.5");
 		Assert.Equal(0, mantis.healt);
 		g.Run("wait 0.6");
 		Assert.Null(g.Obj("Praying Mantis"));
-		Assert.Equal("Heatlh: 4", Child(g.Obj("Scorpion"), "Helathtxt").GetComponent<TextMesh>().text);
+		Assert.Equal("Heatlh: 4", Game.Child(g.Obj("Scorpion"), "Helathtxt").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]

@@ -7,10 +7,7 @@ public class PlayerTests
 {
 	static FirstPersonExample Player(Game g) { return g.Get<FirstPersonExample>("player"); }
 
-	static Transform Carried(Game g, string name)
-	{
-		return g.Obj("player").transform.Cast<Transform>().FirstOrDefault(t => t.name == name);
-	}
+	static Transform Carried(Game g, string name) { return Game.Child(g.Obj("player"), name); }
 
 	[Fact]
 	public void TheJoystickWalksAndTheTouchpadTurns()
