@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static bool building;
 		static readonly List<GameObject> built = new List<GameObject>();
 
@@ -110,27 +110,27 @@ namespace UnityEngine
 			Call(c, "Awake");
 		}
 
-		static MethodInfo Method(Type type, string name)
+		static MethodInfo Method(Type type, string name, int arguments)
 		{
 			MethodInfo m;
-			if (!methods.TryGetValue((type, name), out m))
+			if (!methods.TryGetValue((type, name, arguments), out m))
 			{
 				for (Type t = type; t != null && m == null; t = t.BaseType)
 					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.FirstOrDefault(x => x.Name == name);
-				methods[(type, name)] = m;
+						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == arguments);
+				methods[(type, name, arguments)] = m;
 			}
 			return m;
 		}
 
-		/// <summary>Calls a message such as Update on a script, if it has one.</summary>
+		/// <summary>Calls a message such as Update on a script, if it has one taking those arguments.</summary>
 		internal static bool Call(Component c, string name, params object[] args)
 		{
-			MethodInfo m = Method(c.GetType(), name);
+			MethodInfo m = Method(c.GetType(), name, args.Length);
 			if (m == null) return false;
 			try
 			{
-				m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
+				m.Invoke(c, args.Length == 0 ? null : args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -234,17 +234,12 @@ namespace UnityEngine
 			copy.activeSelfValue = source.activeSelfValue;
 			map[source] = copy;
 			if (source.transform.GetType() != typeof(Transform)) copy.AddComponent(source.transform.GetType());
-			copy.transform.localPosition = source.transform.localPosition;
-			copy.transform.localRotation = source.transform.localRotation;
-			copy.transform.localScale = source.transform.localScale;
 			map[source.transform] = copy.transform;
-			if (parent != null)
-			{
-				copy.transform.SetParent(parent);
-				copy.transform.localPosition = source.transform.localPosition;
-				copy.transform.localRotation = source.transform.localRotation;
-				copy.transform.localScale = source.transform.localScale;
-			}
+			// The copy of the top object stands where the original stands in the world.
+			if (parent != null) copy.transform.SetParent(parent);
+			copy.transform.localPosition = parent == null ? source.transform.position : source.transform.localPosition;
+			copy.transform.localRotation = parent == null ? source.transform.rotation : source.transform.localRotation;
+			copy.transform.localScale = parent == null ? source.transform.lossyScale : source.transform.localScale;
 			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
