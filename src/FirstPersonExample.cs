@@ -697,7 +697,8 @@ public class FirstPersonExample : MonoBehaviour
 
         }
 
-        if (col.gameObject.tag == "ant")
+        // While one follows, it stays the follower.
+        if (col.gameObject.tag == "ant" && !isFollow)
         {
             followerAnt = col.gameObject;
             queenfollow = false;
@@ -707,11 +708,14 @@ public class FirstPersonExample : MonoBehaviour
         }
         if (col.gameObject.tag == "queen")
         {
-            followerAnt = col.gameObject;
-            queenfollow = true;
-            detetctDistans = true;
-            GameObject.Find("btnFollowqueen").GetComponent<Image>().enabled = true;
-            GameObject.Find("btnFollowqueen").GetComponent<Button>().enabled = true;
+            if (!isFollow)
+            {
+                followerAnt = col.gameObject;
+                queenfollow = true;
+                detetctDistans = true;
+                GameObject.Find("btnFollowqueen").GetComponent<Image>().enabled = true;
+                GameObject.Find("btnFollowqueen").GetComponent<Button>().enabled = true;
+            }
             animalstatus.SetActive(true);
             animalstatus.GetComponent<Text>().text = "Queen";
             GameObject.Find("food_text").GetComponent<UnityEngine.UI.Text>().text = "Food";

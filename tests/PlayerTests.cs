@@ -195,8 +195,9 @@ public class PlayerTests
 		g.Run("click player clicktoFolliw", "put player " + away.x + " 0 " + away.z, "wait 8");
 		Assert.Equal(8, nurse.mode);
 		Assert.True(Vector3.Distance(nurse.transform.position, g.Obj("player").transform.position) < 1);
-		g.Run("click player clicktoFolliw", "click player clicktoFeedQueen");
+		g.Run("put player 740 0 154", "wait 0.05", "click player clicktoFolliw", "click player clicktoFeedQueen");
 		Assert.Equal(9, nurse.mode);
+		Assert.Equal(1, g.Get<queen_KI>("queen").mode);
 		g.Run("put player 0 0 0", "wait 0.05");
 		Assert.False(g.Get<Button>("btnFollow").enabled);
 	}
