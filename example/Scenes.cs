@@ -197,8 +197,9 @@ namespace Host
 			ant.AddComponent<AntBrain>().terrain = terrain;
 
 			Solid("egg", -500, 0, -500, 1, "egg").AddComponent<egg>();
-			Make("TextLarva", parent: Solid("larva", -450, 0, -500, 1, "larva")).AddComponent<TextMesh>();
-			GameObject.Find("larva").AddComponent<larvae>();
+			GameObject larva = Solid("larva", -450, 0, -500, 1, "larva");
+			Make("TextLarva", parent: larva).AddComponent<TextMesh>();
+			larva.AddComponent<larvae>();
 			Solid("zucarcube", -400, 0, -500, 1, "zuckercube");
 			Solid("spiderobj", -350, 0, -500, 1, "spidercube");
 			Solid("stone", -300, 0, -500, 1);
@@ -233,11 +234,13 @@ namespace Host
 			cameraUp.AddComponent<Camera>().enabled = false;
 			cameraUp.AddComponent<Camerset>();
 			cameraUp.AddComponent<setPos>();
-			Make("Camera", 700, 60, 100).AddComponent<Camera>();
-			GameObject.Find("Camera").AddComponent<setPos2>();
+			GameObject follower = Make("Camera", 700, 60, 100);
+			follower.AddComponent<Camera>();
+			follower.AddComponent<setPos2>();
 			Make("Arrow", 720, 2, 120).AddComponent<roatate>();
-			Make("IntroAnt").AddComponent<Animation>();
-			GameObject.Find("IntroAnt").AddComponent<stopani>();
+			GameObject intro = Make("IntroAnt");
+			intro.AddComponent<Animation>();
+			intro.AddComponent<stopani>();
 			Ui<Image>("InnerMap").AddComponent<InnerMap>();
 			Ui<Image>("MapArrow").AddComponent<MapArrow>();
 			Make("MarkerGroup").AddComponent<MarkerGroup>();
