@@ -918,7 +918,6 @@ public class AntBrain : MonoBehaviour
 			if ( Vector3.Distance(this.navagent.destination, this.transform.position) <= 5f ) {
 				
 				this.mode = 1;
-				this.navagent.enabled = false;
 				this.navagent.destination = this.selctRandomDest();
 				this.releaseManidbula();
 			}
@@ -933,6 +932,7 @@ public class AntBrain : MonoBehaviour
 	public void setModeFollowMode ()
 	{
 		this.objecttoFollow = GameObject.Find("player");
+		this.navagent.enabled = true;
 		this.navagent.destination = this.objecttoFollow.transform.position;
 		this.mode = 8;
 	}

@@ -720,8 +720,8 @@ public class FirstPersonExample : MonoBehaviour
             animalstatus.GetComponent<Text>().text = "Queen";
             GameObject.Find("food_text").GetComponent<UnityEngine.UI.Text>().text = "Food";
             GameObject.Find("health_text").GetComponent<UnityEngine.UI.Text>().text = "Health";
-            GameObject.Find("enom2").GetComponent<GuiProgressBarUI>().Value = col.GetComponent<queen_KI>().food / 100;
-            GameObject.Find("enom").GetComponent<GuiProgressBarUI>().Value = col.GetComponent<queen_KI>().heleath / 100;
+            GameObject.Find("enom2").GetComponent<GuiProgressBarUI>().Value = col.GetComponent<queen_KI>().food / 100f;
+            GameObject.Find("enom").GetComponent<GuiProgressBarUI>().Value = col.GetComponent<queen_KI>().heleath / 100f;
 
             Invoke("stopshowing", 4f);
         }
@@ -732,8 +732,8 @@ public class FirstPersonExample : MonoBehaviour
             animalstatus.GetComponent<Text>().text = "Larva ";
             GameObject.Find("food_text").GetComponent<UnityEngine.UI.Text>().text = "Protein";
             GameObject.Find("health_text").GetComponent<UnityEngine.UI.Text>().text = "Growth";
-            GameObject.Find("enom").GetComponent<GuiProgressBarUI>().Value = col.gameObject.GetComponent<larvae>().protein / 100; ;
-            GameObject.Find("enom2").GetComponent<GuiProgressBarUI>().Value = col.gameObject.GetComponent<larvae>().protein / 100;
+            GameObject.Find("enom").GetComponent<GuiProgressBarUI>().Value = col.gameObject.GetComponent<larvae>().protein / 100f; ;
+            GameObject.Find("enom2").GetComponent<GuiProgressBarUI>().Value = col.gameObject.GetComponent<larvae>().protein / 100f;
 
             if (target != null && target.gameObject.tag == "spidercube")
             {

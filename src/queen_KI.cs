@@ -138,12 +138,14 @@ public class queen_KI: MonoBehaviour {
 			// Revival restores full health but only half food.
 			food = 50;
 			heleath = 100;
+			d = true;
 		}
 		GameObject.Find("TextQueen").GetComponent<TextMesh>().text = "Food: "+food+"% Water: "+ water+" %";
 	}
 
 	public void setModeFollowMode(){
 		objecttoFollow = GameObject.Find("player");
+		navagent.Resume();
 		navagent.destination =  objecttoFollow.transform.position;
 		mode = 2;
 	}

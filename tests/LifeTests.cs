@@ -116,6 +116,9 @@ public class LifeTests
 		GameObject cube = g.Obj("zucarcube");
 		Assert.Null(cube.transform.parent);
 		Assert.True(Vector3.Distance(cube.transform.position, new Vector3(740, 0, 164)) < 10);
+		at = nurse.transform.position;
+		g.Run("wait 1");
+		Assert.NotEqual(at, nurse.transform.position);
 	}
 
 	[Fact]
@@ -190,6 +193,12 @@ public class LifeTests
 		Assert.Equal(1, queen.mode);
 		g.Run("wait 290");
 		Assert.Equal(90, queen.water);
+		queen.food = 20;
+		g.Get<Text>("HintText").text = "";
+		g.Run("wait 0.2");
+		Assert.Equal("The queen died!", g.Get<Text>("HintText").text);
+		g.Run("wait 2");
+		Assert.Equal(100, queen.heleath);
 	}
 
 	[Fact]

@@ -81,6 +81,7 @@ public class PlayerTests
 		g.Run("put player 650 0 94", "wait 5.1", "put player 740 0 154", "wait 0.05");
 		queen_KI queen = g.Get<queen_KI>("queen");
 		Assert.Equal(120, queen.food);
+		Assert.Equal(1.2f, g.Get<GuiProgressBarUI>("enom2").Value);
 		Assert.True(g.Obj("animalstatus").activeSelf);
 		Assert.Equal("Queen", g.Get<Text>("animalstatus").text);
 		g.Run("wait 4.1");
@@ -93,6 +94,8 @@ public class PlayerTests
 		g.Run("put player 600 0 296", "wait 0.05");
 		Assert.Equal(50, larva.GetComponent<larvae>().protein);
 		Assert.Null(g.Obj("spiderobj"));
+		g.Run("put player 0 0 0", "wait 0.05", "put player 600 0 296", "wait 0.05");
+		Assert.Equal(0.5f, g.Get<GuiProgressBarUI>("enom").Value);
 	}
 
 	[Fact]
@@ -203,6 +206,16 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void ANearbySoldierFollows()
+	{
+		using Game g = new Game();
+		g.Colony();
+		g.Run("wait 1.1", "put antpre 720 0 100", "put player 720 0 100", "wait 0.05", "click player clicktoFolliw", "put player 720 0 80", "wait 8");
+		Assert.Equal(8, g.Get<AntBrain>("antpre").mode);
+		Assert.True(Vector3.Distance(g.Obj("antpre").transform.position, g.Obj("player").transform.position) < 1);
+	}
+
+	[Fact]
 	public void TheQueenFollowsWhenAskedAndStopsWhenAskedAgain()
 	{
 		using Game g = new Game();
@@ -216,6 +229,9 @@ public class PlayerTests
 		Assert.True(queen.transform.position.z < 152);
 		g.Run("click player clicktoFolliw");
 		Assert.Equal(1, queen.mode);
+		float z = queen.transform.position.z;
+		g.Run("click player clicktoFolliw", "put player 740 0 90", "wait 3");
+		Assert.True(queen.transform.position.z < z - 5);
 	}
 
 	[Fact]
