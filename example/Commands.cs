@@ -53,7 +53,7 @@ namespace Host
 			{
 				Do(w);
 			}
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidCastException)
 			{
 				Debug.Log("error: cannot read '" + line.Trim() + "'");
 			}
@@ -114,17 +114,39 @@ namespace Host
 				MethodInfo m = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 				if (m == null) continue;
-				object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-				try { m.Invoke(script, values); }
+				object[] values = m.GetParameters().Select((p, i) => Argument(args[i], p.ParameterType)).ToArray();
+				try
+				{
+					object result = m.Invoke(script, values);
+					if (m.ReturnType != typeof(void)) Debug.Log(method + " returned " + Format(result));
+				}
 				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 				return;
 			}
 			Debug.Log("error: no method " + method + " on " + go.name);
 		}
 
+		/// <summary>A Vector3 is written x,y,z, a Quaternion as its Euler angles x,y,z.</summary>
+		static object Argument(string arg, Type type)
+		{
+			if (type != typeof(Vector3) && type != typeof(Quaternion)) return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+			float[] v = arg.Split(',').Select(Number).ToArray();
+			if (v.Length != 3) throw new FormatException();
+			return type == typeof(Vector3) ? (object)new Vector3(v[0], v[1], v[2]) : Quaternion.Euler(v[0], v[1], v[2]);
+		}
+
+		/// <summary>The Euler angles, in degrees from 0 to 360, that Quaternion.Euler turns back into the rotation.</summary>
+		static Vector3 Angles(Transform t)
+		{
+			Vector3 f = t.forward;
+			double[] a = { Math.Asin(Mathf.Clamp(-f.y, -1, 1)), Math.Atan2(f.x, f.z), Math.Atan2(t.right.y, t.up.y) };
+			float[] d = a.Select(r => (float)((r * 180 / Math.PI + 360) % 360)).ToArray();
+			return new Vector3(d[0], d[1], d[2]);
+		}
+
 		static void Show(GameObject go)
 		{
-			Debug.Log(go.name + " at " + go.transform.position + " active " + go.activeInHierarchy + " tag " + go.tag);
+			Debug.Log(go.name + " at " + go.transform.position + " rotation " + Angles(go.transform) + " active " + go.activeInHierarchy + " tag " + go.tag);
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				if (c is Transform) continue;

@@ -54,6 +54,7 @@ public class MenuTests
 		Assert.Contains("error: no method fly on Loader", log);
 		Assert.Contains("error: cannot read 'wait x'", log);
 		Assert.True(g.Get<Canvas>("CanvasLoad").enabled);
+		Assert.Contains("error: cannot read 'click MapArrow rotate 0,90'", g.Run("scene antterrain", "click MapArrow rotate 0,90"));
 	}
 
 	[Fact]
