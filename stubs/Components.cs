@@ -39,20 +39,32 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			Vector3 p = transform.position + motion;
-			Terrain t = Terrain.activeTerrain;
-			if (t != null)
-			{
-				float ground = t.SampleHeight(p) + t.transform.position.y;
-				if (p.y < ground) p.y = ground;
-			}
+			float? ground = Terrain.Ground(p);
+			if (ground.HasValue && p.y < ground.Value) p.y = ground.Value;
 			transform.position = p;
 		}
 	}
 
+	/// <summary>With gravity on and not kinematic, falls until it rests on the terrain.</summary>
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
 		public bool useGravity = true;
+		Vector3 velocity;
+
+		internal void Fall()
+		{
+			float? ground = Terrain.Ground(transform.position);
+			if (!useGravity || isKinematic || !ground.HasValue || transform.position.y <= ground.Value)
+			{
+				velocity = Vector3.zero;
+				return;
+			}
+			velocity += Physics.gravity * Time.deltaTime;
+			Vector3 p = transform.position + velocity * Time.deltaTime;
+			if (p.y <= ground.Value) { p.y = ground.Value; velocity = Vector3.zero; }
+			transform.position = p;
+		}
 	}
 
 	public static class Physics
@@ -97,6 +109,13 @@ namespace UnityEngine
 			{
 				return Engine.objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<Terrain>()).FirstOrDefault(t => t != null);
 			}
+		}
+
+		/// <summary>The height of the active terrain's ground under that point; none without a terrain.</summary>
+		internal static float? Ground(Vector3 p)
+		{
+			Terrain t = activeTerrain;
+			return t == null ? (float?)null : t.SampleHeight(p) + t.transform.position.y;
 		}
 
 		/// <summary>Height of the flat ground above the terrain's own position.</summary>

@@ -153,7 +153,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started).ToList())
 				if (Live(b)) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) if (Live(b)) Call(b, "FixedUpdate");
-			NavMeshAgentStep();
+			foreach (Rigidbody body in Active<Rigidbody>()) body.Fall();
+			foreach (UnityEngine.AI.NavMeshAgent agent in Active<UnityEngine.AI.NavMeshAgent>()) agent.Step();
 			Triggers();
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) if (Live(b)) Call(b, "Update");
 			RunInvokes();
@@ -331,11 +332,9 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 
-		static void NavMeshAgentStep()
+		static List<T> Active<T>()
 		{
-			foreach (UnityEngine.AI.NavMeshAgent agent in objects.Where(go => go.activeInHierarchy)
-				.SelectMany(go => go.components.OfType<UnityEngine.AI.NavMeshAgent>()).ToList())
-				agent.Step();
+			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToList();
 		}
 	}
 

@@ -71,6 +71,14 @@ public class PlayerTests
 		Assert.True(g.Get<Collider>("berry").enabled);
 		g.Run("put berry 600 0 60", "put player 600 0 56", "wait 0.05", "put player 600 0 45", "wait 0.05");
 		Assert.False(g.Get<Button>("buttonget").enabled);
+
+		using Game h = new Game();
+		h.NewColony();
+		Transform berry = h.Obj("berry(Clone)").transform;
+		h.Run("wait 3");
+		Assert.Equal(0, berry.position.y);
+		h.Run("put player " + berry.position.x + " 0 " + (berry.position.z - 3), "touch Joystick 0 1", "wait 1", "touch Joystick 0 0", "click player releaseManidbula");
+		Assert.Equal(h.Obj("player").transform, berry.parent);
 	}
 
 	[Fact]
