@@ -39,8 +39,8 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			Vector3 p = transform.position + motion;
-			float? ground = Terrain.Ground(p);
-			if (ground.HasValue && p.y < ground.Value) p.y = ground.Value;
+			Terrain t = Terrain.activeTerrain;
+			if (t != null) p.y = Math.Max(p.y, t.Ground(p));
 			transform.position = p;
 		}
 	}
@@ -52,17 +52,18 @@ namespace UnityEngine
 		public bool useGravity = true;
 		Vector3 velocity;
 
-		internal void Fall()
+		/// <summary>One frame of falling toward the terrain's ground; without a terrain nothing falls.</summary>
+		internal void Fall(Terrain terrain)
 		{
-			float? ground = Terrain.Ground(transform.position);
-			if (!useGravity || isKinematic || !ground.HasValue || transform.position.y <= ground.Value)
+			if (!useGravity || isKinematic || terrain == null || transform.position.y <= terrain.Ground(transform.position))
 			{
 				velocity = Vector3.zero;
 				return;
 			}
 			velocity += Physics.gravity * Time.deltaTime;
 			Vector3 p = transform.position + velocity * Time.deltaTime;
-			if (p.y <= ground.Value) { p.y = ground.Value; velocity = Vector3.zero; }
+			float ground = terrain.Ground(p);
+			if (p.y <= ground) { p.y = ground; velocity = Vector3.zero; }
 			transform.position = p;
 		}
 	}
@@ -107,16 +108,12 @@ namespace UnityEngine
 		{
 			get
 			{
-				return Engine.objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<Terrain>()).FirstOrDefault(t => t != null);
+				return Engine.Active<Terrain>().FirstOrDefault();
 			}
 		}
 
-		/// <summary>The height of the active terrain's ground under that point; none without a terrain.</summary>
-		internal static float? Ground(Vector3 p)
-		{
-			Terrain t = activeTerrain;
-			return t == null ? (float?)null : t.SampleHeight(p) + t.transform.position.y;
-		}
+		/// <summary>The height of this terrain's ground under that point, in world space.</summary>
+		internal float Ground(Vector3 p) { return SampleHeight(p) + transform.position.y; }
 
 		/// <summary>Height of the flat ground above the terrain's own position.</summary>
 		public float SampleHeight(Vector3 worldPosition) { return 0f; }

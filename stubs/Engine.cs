@@ -141,22 +141,18 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
-		static IEnumerable<MonoBehaviour> Behaviours()
-		{
-			return objects.ToList().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>().ToList());
-		}
-
 		/// <summary>Runs one frame of Time.deltaTime.</summary>
 		public static void Frame()
 		{
 			Input.BeginFrame();
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started).ToList())
+			foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => !b.started).ToList())
 				if (Live(b)) { b.started = true; Call(b, "Start"); }
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) if (Live(b)) Call(b, "FixedUpdate");
-			foreach (Rigidbody body in Active<Rigidbody>()) body.Fall();
+			foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => b.started)) if (Live(b)) Call(b, "FixedUpdate");
+			Terrain terrain = Terrain.activeTerrain;
+			foreach (Rigidbody body in Active<Rigidbody>()) body.Fall(terrain);
 			foreach (UnityEngine.AI.NavMeshAgent agent in Active<UnityEngine.AI.NavMeshAgent>()) agent.Step();
 			Triggers();
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) if (Live(b)) Call(b, "Update");
+			foreach (MonoBehaviour b in Active<MonoBehaviour>().Where(b => b.started)) if (Live(b)) Call(b, "Update");
 			RunInvokes();
 			foreach (Coroutine c in coroutines.ToList()) Step(c);
 			foreach (AsyncOperation op in loads.ToList()) op.Advance();
@@ -332,7 +328,7 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 
-		static List<T> Active<T>()
+		internal static List<T> Active<T>()
 		{
 			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToList();
 		}
