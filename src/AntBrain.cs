@@ -528,8 +528,11 @@ public class AntBrain : MonoBehaviour
 			if (mode == 2) {
 				
 				// GotoHome runs reset, which spawns the carried piece, then sets mode 3. Mode 3
-				// sends the ant to the sugar or protein chamber depending on the carried tag.
-				this.Invoke ("GotoHome", 2.5f);
+				// sends the ant to the sugar or protein chamber depending on the carried tag. One
+				// call is pending at a time.
+				if (!this.IsInvoking ("GotoHome")) {
+					this.Invoke ("GotoHome", 2.5f);
+				}
 				
 				
 			}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 using UnityEngine.UI;
 
 /// <summary>
@@ -317,7 +318,7 @@ public class Colony : MonoBehaviour
     }
     public void loadAnt() {
 
-        GameObject ant = new GameObject();
+        GameObject ant;
         ant = Instantiate(GameObject.Find("antpre"));
         ant.GetComponent<AntBrain>().antcaste = "nurse";
         // The new ant is placed 8 units in front of the player.
@@ -330,7 +331,7 @@ public class Colony : MonoBehaviour
     public void loadAntSoldier()
     {
 
-        GameObject ant = new GameObject();
+        GameObject ant;
         ant = Instantiate(GameObject.Find("antpre"));
         ant.GetComponent<AntBrain>().antcaste = "soldier";
         ant.transform.position = GameObject.Find("player").transform.position + GameObject.Find("player").transform.forward * 8;
@@ -431,9 +432,9 @@ public class Colony : MonoBehaviour
                     // The status and player lines hold other values in columns 1 to 3, so the
                     // position is not parsed from them.
                     if (items[0] != "colony_satus" && items[0] != "player_pos") {
-                        position_x = float.Parse(items[1]);
-                        position_y = float.Parse(items[2]);
-                        position_z = float.Parse(items[3]);
+                        position_x = float.Parse(items[1], CultureInfo.InvariantCulture);
+                        position_y = float.Parse(items[2], CultureInfo.InvariantCulture);
+                        position_z = float.Parse(items[3], CultureInfo.InvariantCulture);
                         castestring = items[5];
                     }
                     // Every line must have at least 5 columns, or this index throws. The status
@@ -487,12 +488,12 @@ public class Colony : MonoBehaviour
                     }
                     if (items[0] == "colony_satus")
                     {
-                        carbon = float.Parse(items[1]);
-                        protien = float.Parse(items[2]);
+                        carbon = float.Parse(items[1], CultureInfo.InvariantCulture);
+                        protien = float.Parse(items[2], CultureInfo.InvariantCulture);
                     }
                     if (items[0] == "player_pos")
                     {
-                        GameObject.Find("player").transform.position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
+                        GameObject.Find("player").transform.position = new Vector3(float.Parse(items[1], CultureInfo.InvariantCulture), float.Parse(items[2], CultureInfo.InvariantCulture), float.Parse(items[3], CultureInfo.InvariantCulture));
 
                     }
                                   
@@ -520,50 +521,52 @@ public class Colony : MonoBehaviour
         StreamWriter sw = new StreamWriter(Application.persistentDataPath + "/savegame");
        
         GameObject[] ants = GameObject.FindGameObjectsWithTag("ant");
-        for (int i = 0; i < ants.Length-1; i++)
+        for (int i = 0; i < ants.Length; i++)
         {
-            sw.WriteLine(ants[i].name + "," + ants[i].transform.position.x + "," + ants[i].transform.position.y + "," + ants[i].transform.position.z + "," + ants[i].tag + "," + (ants[i].GetComponent<AntBrain>().antcaste));
+            // The template "antpre" that new ants are copied from is not one of the colony's ants.
+            if (ants[i].name != "antpre")
+                sw.WriteLine(ants[i].name + "," + ants[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + ants[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + ants[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + ants[i].tag + "," + (ants[i].GetComponent<AntBrain>().antcaste));
         }
 
         GameObject[] queen = GameObject.FindGameObjectsWithTag("queen");
         for (int i = 0; i < queen.Length; i++)
         {
-            sw.WriteLine( queen[i].name + "," +queen[i].transform.position.x + "," + queen[i].transform.position.y + "," + queen[i].transform.position.z + "," + queen[i].tag + "," + queen[i].GetComponent<queen_KI>().food + "," +queen[i].GetComponent<queen_KI>().water);
+            sw.WriteLine( queen[i].name + "," +queen[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + queen[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + queen[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + queen[i].tag + "," + queen[i].GetComponent<queen_KI>().food + "," +queen[i].GetComponent<queen_KI>().water);
         }
 
         GameObject[] egg = GameObject.FindGameObjectsWithTag("egg");
         for (int i = 0; i < egg.Length; i++)
         {
-            sw.WriteLine( egg[i].name + "," +egg[i].transform.position.x + "," + egg[i].transform.position.y + "," + egg[i].transform.position.z + "," + egg[i].tag + ",0");
+            sw.WriteLine( egg[i].name + "," +egg[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + egg[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + egg[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + egg[i].tag + ",0");
         }
         GameObject[] larva = GameObject.FindGameObjectsWithTag("larva");
         for (int i = 0; i < larva.Length; i++)
         {
-            sw.WriteLine( larva[i].name + "," +larva[i].transform.position.x + "," + larva[i].transform.position.y + "," + larva[i].transform.position.z + "," + larva[i].tag + "," + larva[i].GetComponent<larvae>().protein + ",0");
+            sw.WriteLine( larva[i].name + "," +larva[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + larva[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + larva[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + larva[i].tag + "," + larva[i].GetComponent<larvae>().protein + ",0");
         }
         GameObject[] rock = GameObject.FindGameObjectsWithTag("rock");
         for (int i = 0; i < rock.Length; i++)
         {
-            sw.WriteLine( rock[i].name + "," +rock[i].transform.position.x + "," + rock[i].transform.position.y + "," + rock[i].transform.position.z + "," + rock[i].tag + ",0");
+            sw.WriteLine( rock[i].name + "," +rock[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + rock[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + rock[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + rock[i].tag + ",0");
         }
 
         GameObject[] zuckercube = GameObject.FindGameObjectsWithTag("zuckercube");
         for (int i = 0; i < zuckercube.Length; i++)
         {
-            sw.WriteLine(zuckercube[i].name + "," + zuckercube[i].transform.position.x + "," + zuckercube[i].transform.position.y + "," + zuckercube[i].transform.position.z + "," + zuckercube[i].tag + ",0");
+            sw.WriteLine(zuckercube[i].name + "," + zuckercube[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + zuckercube[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + zuckercube[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + zuckercube[i].tag + ",0");
         }
 
         GameObject[] spidercube = GameObject.FindGameObjectsWithTag("spidercube");
         for (int i = 0; i < spidercube.Length; i++)
         {
-            sw.WriteLine(spidercube[i].name + "," + spidercube[i].transform.position.x + "," + spidercube[i].transform.position.y + "," + spidercube[i].transform.position.z + "," + spidercube[i].tag + ",0");
+            sw.WriteLine(spidercube[i].name + "," + spidercube[i].transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + spidercube[i].transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + spidercube[i].transform.position.z.ToString(CultureInfo.InvariantCulture) + "," + spidercube[i].tag + ",0");
         }
         // The chamber line must start with the literal True or False, since read recognises it
         // that way.
         sw.WriteLine(kammer[2]+","+kammer[3]+","+kammer[4]+","+kammer[5]+","+ kammer[6] + "," + kammer[7] + "," + kammer[8] + "," + kammer[9]);
         // The "__" padding gives these lines a fifth column so read can check items[4].
-        sw.WriteLine("colony_satus," + carbon.ToString() + "," + protien.ToString() + ",__,__");
-        sw.WriteLine("player_pos," + GameObject.Find("player").transform.position.x + "," + GameObject.Find("player").transform.position.y + "," + GameObject.Find("player").transform.position.z+",__,__");
+        sw.WriteLine("colony_satus," + carbon.ToString(CultureInfo.InvariantCulture) + "," + protien.ToString(CultureInfo.InvariantCulture) + ",__,__");
+        sw.WriteLine("player_pos," + GameObject.Find("player").transform.position.x.ToString(CultureInfo.InvariantCulture) + "," + GameObject.Find("player").transform.position.y.ToString(CultureInfo.InvariantCulture) + "," + GameObject.Find("player").transform.position.z.ToString(CultureInfo.InvariantCulture)+",__,__");
 
         // Flush and Close write the data and release the file before any read.
         sw.Flush();

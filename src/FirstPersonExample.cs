@@ -268,11 +268,6 @@ public class FirstPersonExample : MonoBehaviour
             }
 
 
-            // A second call with zero input still applies gravity, ground alignment and joystick
-            // motion. PlayerMovement reads the joystick axes itself, so each frame moves by the
-            // joystick twice.
-            PlayerMovement(0, 0);
-
             // The thresholds are per-frame distances at 1 and 3 units per second. Both branches
             // currently play the same walk clip.
             float dis = Vector3.Distance(oldpos, transform.position);
@@ -359,12 +354,8 @@ public class FirstPersonExample : MonoBehaviour
             curSpeed = 1;
         }
 
-        // Part of the forward motion is written directly to the transform, bypassing the
-        // CharacterController's collision handling. The rest goes through controller.Move, scaled
-        // by speed and deltaTime again.
-        float forwardSpeed = InputManager.GetAxis("Joystick", "Vertical") * 3f * Time.deltaTime;
-
-        transform.position += transform.forward * forwardSpeed;
+        // All of the motion goes through controller.Move, scaled by speed and deltaTime once.
+        float forwardSpeed = InputManager.GetAxis("Joystick", "Vertical") * 3f;
 
         Vector3 movement = myTransform.forward * forwardSpeed * speed;
         movement += myTransform.right * horizontal * 10;
@@ -596,7 +587,7 @@ public class FirstPersonExample : MonoBehaviour
 
 
         // Eggs and larvae are carried with the body's rotation, and picking one up also toggles
-        // the camera pose.
+        // the camera pose; dropping it toggles the pose back.
         if (target.gameObject.tag == "egg" || target.gameObject.tag == "larva")
         {
             target.transform.position = GameObject.Find("manibulapos").transform.position;
@@ -613,7 +604,7 @@ public class FirstPersonExample : MonoBehaviour
 
         }
         // Prey is not attached right away. stopani2 attaches it 0.1 seconds later, after the
-        // attack animation has started, and the prey still gives 70 food with no upper limit.
+        // attack animation has started, and the prey still gives 70 food, up to 100.
         if (target.gameObject.tag == "spidercube")
         {
 
@@ -627,7 +618,7 @@ public class FirstPersonExample : MonoBehaviour
             target.GetComponent<Collider>().enabled = false;
             Invoke("stopani2", 0.1f);
 
-            food += 70;
+            food = Mathf.Min(food + 70, 100);
             helath = 100;
         }
 
@@ -833,8 +824,8 @@ public class FirstPersonExample : MonoBehaviour
 
 
             }
-            // Simply touching sugar or a berry already gives 70 food and full health, with no
-            // upper limit, before it is ever picked up.
+            // Simply touching sugar or a berry already gives 70 food, up to 100, and full health,
+            // before it is ever picked up.
             if (col.gameObject.tag == "zuckercube" || col.gameObject.tag == "berry")
             {
                 target = col.gameObject;
@@ -842,7 +833,7 @@ public class FirstPersonExample : MonoBehaviour
                 GameObject.Find("buttonget").GetComponent<Button>().enabled = true;
                 GameObject.Find("buttonget").GetComponent<Image>().enabled = true;
                 isobjecttograb = true;
-                food += 70;
+                food = Mathf.Min(food + 70, 100);
                 helath = 100;
 
             }
@@ -981,6 +972,10 @@ public class FirstPersonExample : MonoBehaviour
                         if (target.tag == "larva")
                         {
                             GameObject.Find("TextU").GetComponent<Text>().text = string.Empty;
+                        }
+                        if (target.tag == "egg" || target.tag == "larva")
+                        {
+                            setUpadatflag();
                         }
                         target.transform.SetParent(null);
                     }
@@ -1133,8 +1128,7 @@ public class FirstPersonExample : MonoBehaviour
     #region specialability
     /// <summary>
     /// Picks random ants until it finds a nurse in mode 1, then sends it to objectforAnt with mode
-    /// 11. If there is no such ant, the loop never ends. If there are no ants at all, indexing the
-    /// empty array throws.
+    /// 11. If there is no such ant, none is sent.
     /// </summary>
     public void getAntforGrub()
     {
@@ -1142,9 +1136,13 @@ public class FirstPersonExample : MonoBehaviour
         float size = antlist.Length;
         bool safs = true;
         int rds = 1;
+        if (!System.Array.Exists(antlist, a => a.GetComponent<AntBrain>().antcaste == "nurse" && a.GetComponent<AntBrain>().mode == 1))
+        {
+            return;
+        }
         while (safs)
         {
-            rds = (int)Random.Range(0, size);
+            rds = Random.Range(0, (int)size);
             if (antlist[rds].GetComponent<AntBrain>().antcaste == "nurse" && antlist[rds].GetComponent<AntBrain>().mode == 1)
             {
                 safs = false;

@@ -87,7 +87,7 @@ public class InnerAntBrain : MonoBehaviour {
 		dir.y = 0; // flatten dir onto the horizontal plane
 		
 
-		if (dir.magnitude > 0.1f || normal.magnitude > 0.1f) {
+		if (dir.magnitude > 0.1f && normal.magnitude > 0.1f) {
 
 			Quaternion slopeRotation = Quaternion.LookRotation(dir, Vector3.up);
 			Quaternion upRotation = Quaternion.FromToRotation(Vector3.up, normal);

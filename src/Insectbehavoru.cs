@@ -208,18 +208,18 @@ public class Insectbehavoru : MonoBehaviour
 		}
 
 
-		if (mode == 4)
+		if (mode == 4 && deathflag)
 		{
 
-			// The attack lasts while the player is within 40 units. The agent halts inside 5
+			// The attack lasts while the target is within 40 units. The agent halts inside 5
 			// units. Timer only grows while in range, so a mantis dies after 10 s of it and the
 			// others after 20 s.
-			if (Vector3.Distance(this.gameObject.transform.position, GameObject.Find("player").transform.position) <= 40f)
+			if (Vector3.Distance(this.gameObject.transform.position, target.transform.position) <= 40f)
 			{
 				timer += Time.deltaTime;
 
 				transform.LookAt(target.transform);
-				if (Vector3.Distance(this.gameObject.transform.position, GameObject.Find("player").transform.position) >= 5f)
+				if (Vector3.Distance(this.gameObject.transform.position, target.transform.position) >= 5f)
 				{
 					agent.destination = target.transform.position;
 					agent.Resume();

@@ -19,7 +19,7 @@ public class QueenBrain : MonoBehaviour {
         // Rotation is set in doupadte so the body can tilt to the ground; the agent must not
         // overwrite it.
         navagent.updateRotation = false;
-        navagent.updatePosition = false;
+        navagent.updatePosition = true;
         lookRotation = transform.rotation;
     }
 
@@ -40,7 +40,7 @@ public class QueenBrain : MonoBehaviour {
         var forward =navagent.steeringTarget-transform.position;
         // Flattened so the heading ignores height; tilt comes only from the normal.
         forward.y = 0;
-        if (forward.magnitude > 0.1f || normal.magnitude > 0.1f)
+        if (forward.magnitude > 0.1f && normal.magnitude > 0.1f)
         {
             var n2 = Quaternion.LookRotation(forward, Vector3.up);
             var n1 = Quaternion.FromToRotation(Vector3.up, normal);
@@ -65,7 +65,6 @@ public class QueenBrain : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        mode = 2;
         
         doupadte();
         if (mode == 1)
@@ -95,8 +94,12 @@ public class QueenBrain : MonoBehaviour {
         {
             navagent.Stop();
             animator.Play("idle1");
-            // After 10 seconds wait picks a new destination and resumes the agent.
-            Invoke("wait",10);
+            // After 10 seconds wait picks a new destination and resumes the agent; one wait is
+            // pending at a time.
+            if (!IsInvoking("wait"))
+            {
+                Invoke("wait",10);
+            }
 
            
 

@@ -11,16 +11,16 @@ public class evolotion : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		int rand =Random.Range(0,3);
+		int rand =Random.Range(1,4);
 		if (rand == 1) {
 		
 			state="egg";
 		}
-		if (rand == 2) {
+		else if (rand == 2) {
 		
 			state="larvea";
 		}
-		if (rand == 3) {
+		else if (rand == 3) {
 		
 			state="kokon";
 		}else

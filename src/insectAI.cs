@@ -91,7 +91,8 @@ public class insectAI : MonoBehaviour {
 	{
 		if(Vector3.Distance(navagent.destination,transform.position) <=  redestdistance)
 		{
-			navagent.destination=selectNewDestitantion();
+			currentdestiantion=selectNewDestitantion();
+			navagent.destination=currentdestiantion;
 		}else
 		{
 			navagent.destination=currentdestiantion;	
@@ -174,6 +175,7 @@ public class insectAI : MonoBehaviour {
 			PlayAnimation("walk");
 			}
 		}
+		oldPos = transform.position;
 		
 	}
 	void PlayAnimation(string aniname)

@@ -12,17 +12,19 @@ public class larvae : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// With 60 or more ants, a random nurse in mode 1 is sent (mode 14) to this larva's
-		// position.
+		// With 60 or more ants, a random nurse in mode 1, if there is one, is sent (mode 14) to
+		// this larva's position.
 		if (prefab == false)
 			if (GameObject.Find ("Colony").GetComponent<Colony> ().NummberofAnts >= 60) {
 			
 			GameObject[] objects = GameObject.FindGameObjectsWithTag ("ant");
+			if (!System.Array.Exists (objects, o => o.GetComponent<AntBrain> ().antcaste == "nurse" && o.GetComponent<AntBrain> ().mode == 1))
+				return;
 			count = objects.Length;
 			bool flag = true;
 			int i = 1;
 			while (flag) {
-				i = (int) Random.Range (0.0f, count - 1);
+				i = Random.Range (0, (int) count);
 				if (objects [i].GetComponent<AntBrain> ().antcaste == "nurse" && objects [i].GetComponent<AntBrain> ().mode == 1)
 					flag = false;
 			}
@@ -62,7 +64,8 @@ public class larvae : MonoBehaviour {
 			if (protein >= 95)
 		  {
 					transform.localScale=new Vector3(1.7f,1.7f,1.7f);
-					Invoke("setpuppy",30.0f);
+					if (!IsInvoking("setpuppy"))
+						Invoke("setpuppy",30.0f);
 					protein=100;
 			
 			}

@@ -19,6 +19,7 @@ public class queen_KI: MonoBehaviour {
 	bool flag2 = true;
 	bool d = true;
 	bool b = true;
+	bool hurt = true;
 
 
 	public int mode = 1;
@@ -54,7 +55,7 @@ public class queen_KI: MonoBehaviour {
 		dir.y = 0;
 		// Without a direction or normal, the last stored lookRotation is kept so the slerp below
 		// still has a target.
-		if (dir.magnitude > 0.1f || normal.magnitude > 0.1f)
+		if (dir.magnitude > 0.1f && normal.magnitude > 0.1f)
 		{
 			Quaternion lookRotation = Quaternion.LookRotation(dir, Vector3.up);
 			Quaternion slopeRotation = Quaternion.FromToRotation(Vector3.up, normal);
@@ -105,15 +106,20 @@ public class queen_KI: MonoBehaviour {
 					
 			if(food <= 20 || water <= 30 ){
 					GameObject.Find("HintText").GetComponent<texthint>().showText("Feed the ant queen with zucar!");
-					// This runs every frame while she is hungry, so health falls by 30 per frame,
-					// not once.
-					heleath = heleath - 30;
+					// hurt lets hunger cost 30 health once each time food and water fall.
+					if(hurt){
+						heleath = heleath - 30;
+						hurt = false;
+					}
 			}
 			if(heleath <= 0 && d){
 				death_img.SetActive(true);
 				animator.Play("death");
 				GameObject.Find("HintText").GetComponent<texthint>().showText("The queen died!");
-				Invoke("stopd",0.9f);
+				// One stopd is pending at a time, so she revives once.
+				if(!IsInvoking("stopd")){
+					Invoke("stopd",0.9f);
+				}
 				// Mode stays 1 until stopd switches to 4.
 				mode = 1;
 				
@@ -181,6 +187,7 @@ public class queen_KI: MonoBehaviour {
 		food = food -10;
 		water = water - 10;
 		flag1 = true;
+		hurt = true;
 	}
 		GameObject FindChild(string pRoot, string pName)
        {

@@ -115,7 +115,7 @@ public class ColonyTests
 		Assert.Equal(new Vector3(670, 0, 40), h.Obj("Rock1").transform.position);
 		Assert.Contains(50, GameObject.FindGameObjectsWithTag("larva").Select(l => l.GetComponent<larvae>().protein));
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("egg").Length);
-		Assert.Equal(2, h.Ants("nurse").Length);
+		Assert.Equal(3, h.Ants("nurse").Length);
 		h.Run("wait 12");
 		Assert.False(h.Obj("Loading").activeSelf);
 	}

@@ -183,6 +183,7 @@ public class LifeTests
 		Assert.NotNull(g.Obj("egg(Clone)"));
 		Assert.Equal("Food: 90% Water: 100 %", g.Get<TextMesh>("TextQueen").text);
 		queen.food = 20;
+		queen.heleath = 30;
 		g.Run("wait 0.2");
 		Assert.True(g.Obj("Image_died").activeSelf);
 		Assert.Equal("death", g.Get<Animation>("queen").clip);
@@ -194,6 +195,9 @@ public class LifeTests
 		g.Run("wait 290");
 		Assert.Equal(90, queen.water);
 		queen.food = 20;
+		g.Run("wait 0.2");
+		Assert.Equal(70, queen.heleath);
+		queen.heleath = 0;
 		g.Get<Text>("HintText").text = "";
 		g.Run("wait 0.2");
 		Assert.Equal("The queen died!", g.Get<Text>("HintText").text);

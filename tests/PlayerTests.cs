@@ -77,7 +77,7 @@ public class PlayerTests
 		Transform berry = h.Obj("berry(Clone)").transform;
 		h.Run("wait 3");
 		Assert.Equal(0, berry.position.y);
-		h.Run("put player " + berry.position.x + " 0 " + (berry.position.z - 3), "touch Joystick 0 1", "wait 1", "touch Joystick 0 0", "click player releaseManidbula");
+		h.Run("put player " + berry.position.x + " 0 " + (berry.position.z - 3), "touch Joystick 0 1", "wait 0.1", "touch Joystick 0 0", "click player releaseManidbula");
 		Assert.Equal(h.Obj("player").transform, berry.parent);
 	}
 
