@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -118,6 +119,33 @@ public class ColonyTests
 		Assert.Equal(3, h.Ants("nurse").Length);
 		h.Run("wait 12");
 		Assert.False(h.Obj("Loading").activeSelf);
+	}
+
+	[Fact]
+	public void SaveAndLoadKeepTheDecimalsUnderACommaCulture()
+	{
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			using Game g = new Game();
+			g.NewColony();
+			g.Get<Colony>("Colony").carbon = 2.5f;
+			g.Run("put player 600.5 0 90.25", "click Colony Save");
+			using Game h = new Game();
+			File.Copy(g.Save, h.Save);
+			h.Colony();
+			h.Run("wait 0.05", "click Colony loadsaved", "wait 0.35");
+			Assert.Equal(new Vector3(600.5f, 0, 90.25f), h.Obj("player").transform.position);
+			Assert.Equal(2.5f, h.Get<Colony>("Colony").carbon);
+			Assert.Equal(6, h.Get<Colony>("Colony").NummberofAnts);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = before;
+		}
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -170,6 +171,12 @@ public class LifeTests
 		g.Run("wait 40");
 		Assert.NotEqual(14, nurse.mode);
 		Assert.True(Vector3.Distance(larva.transform.position, new Vector3(760, 0, 130)) < 10);
+
+		using Game h = new Game();
+		h.Colony();
+		h.Get<Colony>("Colony").NummberofAnts = 60;
+		Object.Instantiate(h.Obj("larva"), new Vector3(740, 0, 100), Quaternion.identity).GetComponent<larvae>().prefab = false;
+		Assert.True(Task.Run(() => h.Run("wait 0.05")).Wait(10000));
 	}
 
 	[Fact]
@@ -178,7 +185,9 @@ public class LifeTests
 		using Game g = new Game();
 		g.Colony();
 		queen_KI queen = g.Get<queen_KI>("queen");
+		g.Obj("queen").transform.rotation = Quaternion.Euler(0, 90, 0);
 		g.Run("wait 10.1");
+		Assert.True(g.Obj("queen").transform.forward.x > 0.99f);
 		Assert.Equal(90, queen.food);
 		Assert.NotNull(g.Obj("egg(Clone)"));
 		Assert.Equal("Food: 90% Water: 100 %", g.Get<TextMesh>("TextQueen").text);
@@ -242,6 +251,14 @@ public class LifeTests
 		insectAI spider = g.Get<insectAI>("Recluse Spider");
 		g.Run("wait 1");
 		Assert.NotEqual(new Vector3(300, 0, 300), spider.transform.position);
+		UnityEngine.AI.NavMeshAgent agent = spider.GetComponent<UnityEngine.AI.NavMeshAgent>();
+		Vector3 reached = agent.destination;
+		spider.transform.position = reached;
+		g.Run("wait 0.05");
+		Vector3 next = agent.destination;
+		Assert.NotEqual(reached, next);
+		g.Run("wait 1");
+		Assert.Equal(next, agent.destination);
 		g.Run("put Recluse_Spider 700 0 105", "wait 0.05");
 		Assert.Equal(1, spider.mode);
 		Assert.Equal(g.Obj("player"), spider.targetObject);

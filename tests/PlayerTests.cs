@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -149,6 +150,10 @@ public class PlayerTests
 		Assert.Equal(new Vector3(680, 0, 60), nurse.grubPos);
 		g.Run("wait 30");
 		Assert.Equal(80, g.Get<Rock>("Rock1").size);
+
+		using Game h = new Game();
+		h.Colony();
+		Assert.True(Task.Run(() => h.Run("click player getAntforGrub")).Wait(10000));
 	}
 
 	[Fact]

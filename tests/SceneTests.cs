@@ -62,6 +62,15 @@ public class SceneTests
 		Assert.Equal("idle2", g.Get<Animation>("nurse 1").clip);
 		g.Run("wait 15");
 		Assert.False(agent.isStopped);
+		Vector3 queen = g.Obj("queen").transform.position;
+		Assert.NotEqual(new Vector3(146, 5, 96), queen);
+		Assert.True(Vector3.Distance(queen, new Vector3(146, 10, 96)) < 15);
+
+		Transform still = g.Obj("nurse 2").transform;
+		Vector3 heading = still.forward;
+		still.position = still.GetComponent<UnityEngine.AI.NavMeshAgent>().destination;
+		g.Run("wait 0.05");
+		Assert.True(Vector3.Dot(heading, still.forward) > 0.999f);
 	}
 
 	[Fact]
