@@ -63,7 +63,7 @@ public class SceneTests
 		g.Run("wait 15");
 		Assert.False(agent.isStopped);
 		Vector3 queen = g.Obj("queen").transform.position;
-		Assert.NotEqual(new Vector3(146, 5, 96), queen);
+		Assert.True(Vector3.Distance(queen, new Vector3(146, 5, 96)) > 1);
 		Assert.True(Vector3.Distance(queen, new Vector3(146, 10, 96)) < 15);
 
 		Transform still = g.Obj("nurse 2").transform;
