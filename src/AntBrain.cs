@@ -510,7 +510,7 @@ public class AntBrain : MonoBehaviour
 					// rotb makes sure only one rot call is scheduled at a time. rot sets it back
 					// to true when it fires 1 to 19 s later.
 					if (rotb) {
-						this.Invoke ("rot", (float)UnityEngine.Random.Range (1, 20));
+						this.Invoke ("rot", UnityEngine.Random.Range (1, 20));
 						rotb = false;
 					}
 					
@@ -1000,7 +1000,7 @@ public class AntBrain : MonoBehaviour
 	/// </summary>
 	private void setPheromon ()
 	{
-		GameObject phero = Instantiate (GameObject.Find ("Pheromon")) as GameObject;
+		GameObject phero = Instantiate (GameObject.Find ("Pheromon"));
 		phero.transform.position = this.gameObject.transform.position;
 		phero.GetComponent<PheromonBehaviour> ().targetpositon = this.tartepos;
 		phero.GetComponent<PheromonBehaviour> ().tartegeGameObjct = this.tartgameobject;
@@ -1013,7 +1013,7 @@ public class AntBrain : MonoBehaviour
 
 	private void setPheromonB ()
 	{
-		GameObject phero = Instantiate (GameObject.Find ("PheromonB")) as GameObject;
+		GameObject phero = Instantiate (GameObject.Find ("PheromonB"));
 		phero.transform.position = this.gameObject.transform.position;
 		
 		phero.GetComponent<PheromonBehaviourB> ().tartegObject = this.tartgameobject;
@@ -1035,7 +1035,7 @@ public class AntBrain : MonoBehaviour
 			// Each sugar pickup shrinks the sugar source by 0.5 on every axis.
 			this.tartgameobject.transform.localScale -= new Vector3 (0.5f, 0.5f, 0.5f);
 			
-			this.target = Instantiate (GameObject.Find ("zucarcube")) as GameObject;
+			this.target = Instantiate (GameObject.Find ("zucarcube"));
 			this.target.transform.position = this.gameObject.transform.position + 2.5f * transform.forward;
 			
 			this.target.transform.SetParent (this.gameObject.transform);
@@ -1052,7 +1052,7 @@ public class AntBrain : MonoBehaviour
 	
 		if (this.obj == "spider_dead") {
 			
-			this.target = Instantiate (GameObject.Find ("spiderobj")) as GameObject;
+			this.target = Instantiate (GameObject.Find ("spiderobj"));
 			this.target.transform.position = this.gameObject.transform.position + 2.7f * transform.forward;
 			
 			this.target.transform.SetParent (this.gameObject.transform);
@@ -1288,7 +1288,7 @@ public class AntBrain : MonoBehaviour
 				this.animator.Stop();
 				this.Invoke("startDirt", 3f);
 				
-				this.target = Instantiate (GameObject.Find ("stone")) as GameObject;
+				this.target = Instantiate (GameObject.Find ("stone"));
 				this.target.transform.position = this.gameObject.transform.position + 2.1f * transform.forward;
 			
 			

@@ -31,8 +31,8 @@ public class ExampleAddictive : MonoBehaviour {
 
     private void Update() {
 
-        // Progress from the load screen is cast to float to drive the slider.
-        slider.value = (float)DPLoadScreen.Instance.Progress;
+        // Progress from the load screen drives the slider.
+        slider.value = DPLoadScreen.Instance.Progress;
 
     }
 }

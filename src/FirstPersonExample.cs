@@ -646,12 +646,12 @@ public class FirstPersonExample : MonoBehaviour
                     if (!targetSpider.GetComponent<insectAI>().isdead)
                     {
                         GameObject.Find("enemy_info_text").GetComponent<Text>().text = targetSpider.GetComponent<insectAI>().insectname + " health:";
-                        GameObject.Find("fill_enemy_health").GetComponent<GuiProgressBarUI>().Value = (float)targetSpider.GetComponent<insectAI>().health / (float)targetSpider.GetComponent<insectAI>().startHealth;
+                        GameObject.Find("fill_enemy_health").GetComponent<GuiProgressBarUI>().Value = (float)targetSpider.GetComponent<insectAI>().health / targetSpider.GetComponent<insectAI>().startHealth;
                     }
                     else
                     {
                         GameObject.Find("enemy_info_text").GetComponent<Text>().text = "Dead " + targetSpider.GetComponent<insectAI>().insectname + ": protein amount:";
-                        GameObject.Find("fill_enemy_health").GetComponent<GuiProgressBarUI>().Value = (float)targetSpider.GetComponent<insectAI>().foodsize / (float)targetSpider.GetComponent<insectAI>().startsize;
+                        GameObject.Find("fill_enemy_health").GetComponent<GuiProgressBarUI>().Value = (float)targetSpider.GetComponent<insectAI>().foodsize / targetSpider.GetComponent<insectAI>().startsize;
 
                     }
 

@@ -11,6 +11,6 @@ public class ProgressBar : MonoBehaviour {
 
     private void Update() {
         // The bar follows load progress and is updated every frame.
-        slider.value = (float)DPLoadScreen.Instance.Progress;
+        slider.value = DPLoadScreen.Instance.Progress;
     }
 }

@@ -18,7 +18,7 @@ public class egg : MonoBehaviour {
 		if (prefab==false) 
 		{
 			if (enegy >= 100) {
-				GameObject l = Instantiate (GameObject.Find ("larva")) as GameObject;
+				GameObject l = Instantiate (GameObject.Find ("larva"));
 				l.transform.position = transform.position;
 				l.GetComponent<larvae> ().prefab = false;
 				GameObject.Find ("HintText").GetComponent<texthint> ().showText ("New larvaes! Attack other insects to supply the larvas with protein");

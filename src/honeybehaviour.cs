@@ -15,7 +15,7 @@ public class honeybehaviour : MonoBehaviour {
 		// only once.
 		if (gameObject.transform.lossyScale.x <= 4 && flag) {
 			transform.position=new Vector3(0,-15,0);
-			GameObject h=Instantiate(GameObject.Find("honeyberg")) as GameObject;
+			GameObject h=Instantiate(GameObject.Find("honeyberg"));
 			Vector3 pos= new Vector3(Random.Range(500,1000),0,Random.Range(200,500));
 			float y=Terrain.activeTerrain.SampleHeight(pos);
 			h.transform.position=pos+new Vector3(0,y-1,0);

@@ -80,7 +80,7 @@ public class insectAI : MonoBehaviour {
 	}
 	void generatenewInsect()
 	{
-		GameObject neuespinne=Instantiate(GameObject.Find(gameObject.name)) as GameObject;
+		GameObject neuespinne=Instantiate(GameObject.Find(gameObject.name));
 		float x=Random.Range(0,0);
 		float z=Random.Range(0,0);
 		float y= terrain.SampleHeight(new Vector3(x,0,z));

@@ -100,7 +100,7 @@ public class larvae : MonoBehaviour {
 	{
 		GameObject.Find ("HintText").GetComponent<texthint> ().showText ("New spider!");
 		GameObject.Find("Colony").GetComponent<Colony>().NummberofAnts++;
-		GameObject spinne = Instantiate (GameObject.Find ("Recluse Spider"), transform.position, transform.rotation) as GameObject;
+		GameObject spinne = Instantiate (GameObject.Find ("Recluse Spider"), transform.position, transform.rotation);
 		float x = Random.Range (0, 10);
 		spinne.GetComponent<insectAI> ().isagressiv = false;
 		Destroy (gameObject);
