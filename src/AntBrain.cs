@@ -184,16 +184,8 @@ public class AntBrain : MonoBehaviour
 		// Rotation here follows the NavMesh steering target. Agent rotation is switched off in
 		// Start, so this is the only place that turns an agent-driven ant.
 		if (true) {
-			RaycastHit hit;
-			Ray ray;
-			
 			//Get the raw terrain normal
-			Vector3 down = new Vector3 (0, -1, 0);
-			
-			Vector3 nv = GetTerrainNormal ();
-			nv = GetTerrainNormal ();
-			
-			Vector3 normal = nv;
+			Vector3 normal = GetTerrainNormal ();
 
 			Vector3 forward = this.navagent.steeringTarget - this.transform.position;
 

@@ -318,8 +318,7 @@ public class Colony : MonoBehaviour
     }
     public void loadAnt() {
 
-        GameObject ant;
-        ant = Instantiate(GameObject.Find("antpre"));
+        GameObject ant = Instantiate(GameObject.Find("antpre"));
         ant.GetComponent<AntBrain>().antcaste = "nurse";
         // The new ant is placed 8 units in front of the player.
         ant.transform.position = GameObject.Find("player").transform.position + GameObject.Find("player").transform.forward * 8;
@@ -331,8 +330,7 @@ public class Colony : MonoBehaviour
     public void loadAntSoldier()
     {
 
-        GameObject ant;
-        ant = Instantiate(GameObject.Find("antpre"));
+        GameObject ant = Instantiate(GameObject.Find("antpre"));
         ant.GetComponent<AntBrain>().antcaste = "soldier";
         ant.transform.position = GameObject.Find("player").transform.position + GameObject.Find("player").transform.forward * 8;
         NummberofAnts++;

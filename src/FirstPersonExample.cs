@@ -1133,7 +1133,6 @@ public class FirstPersonExample : MonoBehaviour
     public void getAntforGrub()
     {
         GameObject[] antlist = GameObject.FindGameObjectsWithTag("ant");
-        float size = antlist.Length;
         bool safs = true;
         int rds = 1;
         if (!System.Array.Exists(antlist, a => a.GetComponent<AntBrain>().antcaste == "nurse" && a.GetComponent<AntBrain>().mode == 1))
@@ -1142,7 +1141,7 @@ public class FirstPersonExample : MonoBehaviour
         }
         while (safs)
         {
-            rds = Random.Range(0, (int)size);
+            rds = Random.Range(0, antlist.Length);
             if (antlist[rds].GetComponent<AntBrain>().antcaste == "nurse" && antlist[rds].GetComponent<AntBrain>().mode == 1)
             {
                 safs = false;

@@ -73,8 +73,7 @@ public class InnerAntBrain : MonoBehaviour {
 		Vector3 pos = transform.position - terrain.transform.position;
 		// GetInterpolatedNormal takes 0 to 1 coordinates: on a 500-wide terrain, x 250 gives 0.5.
 		Vector2 relative = new Vector2(pos.x / terrain.terrainData.size.x,pos.z / terrain.terrainData.size.z);
-		Vector3 normal = terrain.terrainData.GetInterpolatedNormal(relative.x,relative.y);
-		return normal;
+		return terrain.terrainData.GetInterpolatedNormal(relative.x,relative.y);
 	}
 
 	void doupadte() {

@@ -77,19 +77,17 @@ public class Insectbehavoru : MonoBehaviour
 
 
 
-		Vector3 normal = terrainNormal;
-
 		Vector3 dir = agent.steeringTarget - transform.position;
 		dir.y = 0; // This allows the character to stay upright even if the navmesh is bad.
 			   // However, if you're jumping as part of the navmesh, you might want to delete this line.
 		if (dir != Vector3.zero)
 		{
-			if (dir.magnitude > 0.1f || normal.magnitude > 0.1f)
+			if (dir.magnitude > 0.1f || terrainNormal.magnitude > 0.1f)
 			{
 				// Yaw toward the target comes first, then the terrain tilt is applied on top of
 				// it.
 				var _lookRotation = Quaternion.LookRotation(dir, Vector3.up);
-				var _terrainRotation = Quaternion.FromToRotation(Vector3.up, normal);
+				var _terrainRotation = Quaternion.FromToRotation(Vector3.up, terrainNormal);
 				lookRotation = _terrainRotation * _lookRotation;
 			}
 

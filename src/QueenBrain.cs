@@ -28,9 +28,7 @@ public class QueenBrain : MonoBehaviour {
         var relativPos = transform.position - terrain.transform.position;
         // Normalised 0..1 across the terrain, e.g. x 250 on a 500-wide terrain gives 0.5.
         var mapPos = new Vector2(relativPos.x / terrain.terrainData.size.x, relativPos.z / terrain.terrainData.size.z);
-        var aa=terrain.terrainData;
-        var normalunterm= aa.GetInterpolatedNormal(mapPos.x, mapPos.y);
-        return normalunterm;
+        return terrain.terrainData.GetInterpolatedNormal(mapPos.x, mapPos.y);
 
 
     }

@@ -282,17 +282,15 @@ public class insectAI : MonoBehaviour {
 
 
 		
-		Vector3 normal=terrainNormal;
-
 		Vector3 forward = navagent.steeringTarget - transform.position;
 		forward.y = 0;
 		
 		if (forward != Vector3.zero)
 		{
-			if (forward.magnitude > 0.1f || normal.magnitude > 0.1f)
+			if (forward.magnitude > 0.1f || terrainNormal.magnitude > 0.1f)
 			{
 				Quaternion forwardRotation = Quaternion.LookRotation(forward, Vector3.up);
-				Quaternion terrainRotation = Quaternion.FromToRotation(Vector3.up, normal);
+				Quaternion terrainRotation = Quaternion.FromToRotation(Vector3.up, terrainNormal);
 				lookRotation = terrainRotation * forwardRotation;
 			}
 			// Eases toward the target rotation by deltaTime/0.2, about 0.08 per frame at 60 fps.
