@@ -24,7 +24,7 @@ public class AntBrain : MonoBehaviour
 	public float renderingRadius = 5f;
 
 
-	private Vector3 oldpos = new Vector3(0, 0, 0);
+	private Vector3 oldpos = Vector3.zero;
 
 
 	private float Geschwindigkeit = 25f;
@@ -1436,7 +1436,7 @@ public class AntBrain : MonoBehaviour
 			
 		}
 
-		return new Vector3(0, 0, 0);
+		return Vector3.zero;
 	}
 	
 	
@@ -1449,7 +1449,7 @@ public class AntBrain : MonoBehaviour
 		
 		System.Random r = new System.Random ();
 		
-		Vector3 destination = new Vector3(0, 0 ,0);
+		Vector3 destination = Vector3.zero;
 		
 		
 		// Keeps drawing chamber indices from 0 to 10 until it hits one whose flag in kammer is
@@ -1516,7 +1516,7 @@ public class AntBrain : MonoBehaviour
 			
 			currentRiation = 0f;
 			
-			this.navagent.destination = new Vector3 (0, 0, 0);
+			this.navagent.destination = Vector3.zero;
 			
 			
 			Debug.Log ("ok");

@@ -129,7 +129,7 @@ public class ColonieManagerInnwe : MonoBehaviour {
             return rndpos + eingangskammer2;
         }
         // Any unknown type falls back to the world origin.
-        return new Vector3(0, 0, 0);
+        return Vector3.zero;
     }
 	
 	// Update is called once per frame

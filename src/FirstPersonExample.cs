@@ -365,7 +365,7 @@ public class FirstPersonExample : MonoBehaviour
 
         RaycastHit hit;
         Ray ray;
-        Vector3 rdirec = new Vector3(0, -1, 0);
+        Vector3 rdirec = Vector3.down;
         Vector3 tdf = GetTerrainNormal();
         // Probes 2.3 units down from a point 3.5 units ahead. Over a "roof" object the ground
         // normal is world up, so the body stays level there instead of following the terrain.
@@ -375,7 +375,7 @@ public class FirstPersonExample : MonoBehaviour
         {
             if (hit.transform.gameObject.tag == "roof")
             {
-                tdf = new Vector3(0, 1, 0);
+                tdf = Vector3.up;
             }
         }
         else

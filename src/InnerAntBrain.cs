@@ -133,7 +133,7 @@ public class InnerAntBrain : MonoBehaviour {
 			}
 			return randomDirection + königinkammer;
 		} else {
-			return new Vector3 (0, 0, 0);
+			return Vector3.zero;
 		}
 	
 	}

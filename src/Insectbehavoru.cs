@@ -49,7 +49,7 @@ public class Insectbehavoru : MonoBehaviour
 	/// </summary>
 	void doupadte()
 	{
-		Vector3 direction = new Vector3(0.0f, -1f, 0.0f);
+		Vector3 direction = Vector3.down;
 
 
 		Vector3 terrainNormal = GetTerrainNormal();
@@ -66,7 +66,7 @@ public class Insectbehavoru : MonoBehaviour
 		{
 			if (hit.transform.gameObject.tag == "roof")
 			{
-				terrainNormal = new Vector3(0f, 1f, 0f);
+				terrainNormal = Vector3.up;
 			}
 		}
 

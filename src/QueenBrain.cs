@@ -59,7 +59,7 @@ public class QueenBrain : MonoBehaviour {
                
             return verschiebung+ königinkammer;
         }
-        return new Vector3(0,0,0);
+        return Vector3.zero;
     }
 	// Update is called once per frame
 	void Update () {

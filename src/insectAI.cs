@@ -9,8 +9,8 @@ public class insectAI : MonoBehaviour {
 	public GameObject animationObejct;
 	public string AnimalKind="spider";
 	public string insectname="insect";
-	public Vector3 MinMoveArea=new Vector3(0.0f,0.0f,0.0f);
-	public Vector3 MaxMoveArea= new Vector3(0.0f,0.0f,0.0f);
+	public Vector3 MinMoveArea=Vector3.zero;
+	public Vector3 MaxMoveArea= Vector3.zero;
 	public GameObject targetObject;
 	public int health= 100;
 	public int startHealth = 100;
@@ -261,7 +261,7 @@ public class insectAI : MonoBehaviour {
 	{
 		
 
-		Vector3 down = new Vector3 (0, -1, 0);
+		Vector3 down = Vector3.down;
 		RaycastHit hit;
 		Vector3 terrainNormal=GetTerrainNormal();
 		Ray ray = new Ray(transform.position + transform.forward*4.4f,down);			
@@ -271,7 +271,7 @@ public class insectAI : MonoBehaviour {
 		{
 			if (hit.transform.gameObject.tag == "roof") 
 			{
-				terrainNormal=new Vector3(0,1,0);			
+				terrainNormal=Vector3.up;			
 				
 			}
 				
