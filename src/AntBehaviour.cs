@@ -5,12 +5,12 @@ public class AntBehaviour : MonoBehaviour
 
     Vector3 movementDirection;
     Rigidbody rg;
-    bool doRoatation = false;
-    float currentRiation;
+    bool doRotation = false;
+    float currentRotation;
     float v = 5f;
 
     int mode = 1;
-    float roateWinkel = 90;
+    float rotateWinkel = 90;
     
 
     void Start()
@@ -45,9 +45,9 @@ public class AntBehaviour : MonoBehaviour
     {
         if (col.gameObject.name == "Terrain")
         {
-            doRoatation = true;
+            doRotation = true;
             // The int overload is used, giving a whole angle from 45 to 179.
-            roateWinkel = Random.Range(45, 180);
+            rotateWinkel = Random.Range(45, 180);
 
         }
         
@@ -68,13 +68,13 @@ public class AntBehaviour : MonoBehaviour
     {
 
 
-        if (doRoatation)
+        if (doRotation)
         {
             Rotate();
 
             // Once half the turn angle is done the ant walks again while still turning, so it
             // curves away from the boundary instead of spinning on the spot.
-            if (currentRiation >= 0.5f * roateWinkel)
+            if (currentRotation >= 0.5f * rotateWinkel)
             {
                 transform.position += -transform.forward * Time.deltaTime * v;
             }
@@ -89,19 +89,19 @@ public class AntBehaviour : MonoBehaviour
     }
     void Rotate()
     {
-        if (currentRiation < roateWinkel)
+        if (currentRotation < rotateWinkel)
         {
             transform.Rotate(Vector3.up * 50 * Time.deltaTime);
             // Turn rate is 50 degrees per second, so a 90 degree turn takes about 1.8 seconds.
-            currentRiation += 50 * Time.deltaTime;
+            currentRotation += 50 * Time.deltaTime;
             
             
         }
 
         else
         {
-            doRoatation = false;
-            currentRiation = 0;
+            doRotation = false;
+            currentRotation = 0;
         }
 
     }

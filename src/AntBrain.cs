@@ -47,7 +47,7 @@ public class AntBrain : MonoBehaviour
 	private bool isondest = false;
 
 	private float headingDeltaAngle = 0.0f;
-	float roateWinkel = 180;
+	float rotateWinkel = 180;
 
 	private GameObject objecttoFollow;
 
@@ -61,12 +61,12 @@ public class AntBrain : MonoBehaviour
 
 	string obj = string.Empty;
 
-	GameObject tartgameobject = null;
-	Vector3 tartepos;
+	GameObject targetgameobject = null;
+	Vector3 targetpos;
 
-	private float currentRiation;
+	private float currentRotation;
 
-	bool doRoatation = false;
+	bool doRotation = false;
 
 	void Start ()
 	{
@@ -97,10 +97,11 @@ public class AntBrain : MonoBehaviour
 		
 
 		if (this.antcaste == "soldier") {
-			destination = selctRandomDest ();
+			destination = selectRandomDest ();
 		}
 
-		// Agent rotation is off, so that doupadte can tilt the ant to the terrain normal.
+		// Agent rotation is off, so that doTerrainOrientationUpdate can tilt the ant to the terrain
+		// normal.
 		this.navagent.updateRotation = false;
 		this.lookRotation = this.transform.rotation;
 	
@@ -138,7 +139,7 @@ public class AntBrain : MonoBehaviour
 	
 		if ( this.antcaste == "nurse" ) {
 			this.navagent.enabled = true;
-			this.navagent.destination = this.selctRandomDest();
+			this.navagent.destination = this.selectRandomDest();
 
 		} else {
 			// Soldiers walk by moving the transform directly. The agent is enabled only for
@@ -177,7 +178,7 @@ public class AntBrain : MonoBehaviour
 		return terrain.terrainData.GetInterpolatedNormal(mapPos.x, mapPos.y);
 	}
 
-	private void doupadte ()
+	private void doTerrainOrientationUpdate ()
 	{
 		
 		
@@ -215,9 +216,9 @@ public class AntBrain : MonoBehaviour
 	/// </summary>
 	void FixedUpdate ()
 	{
-		float distanspla = Vector3.Distance (player.transform.position, this.gameObject.transform.position);
+		float distanceToPlayer = Vector3.Distance (player.transform.position, this.gameObject.transform.position);
 
-		if (distanspla <= this.renderingRadius) {
+		if (distanceToPlayer <= this.renderingRadius) {
 			this.mr.enabled = true;
 		} else {
 			this.mr.enabled = false;
@@ -232,10 +233,10 @@ public class AntBrain : MonoBehaviour
 		this.mode = 1;
 
 		if ( this.antcaste == "nurse" ) {
-			this.navagent.destination = this.selctRandomDest();
+			this.navagent.destination = this.selectRandomDest();
 		}
 
-		this.destination = selctRandomDest ();
+		this.destination = selectRandomDest ();
 
 
 		this.transform.LookAt (this.destination);
@@ -247,7 +248,7 @@ public class AntBrain : MonoBehaviour
 		this.mode = 344;
 
 		if ( this.antcaste == "nurse" ) {
-			this.navagent.destination = this.selctRandomDest();
+			this.navagent.destination = this.selectRandomDest();
 		}
 
 		this.destination = GameObject.Find("marker2").transform.position;
@@ -258,7 +259,7 @@ public class AntBrain : MonoBehaviour
 
 	private Vector3 getrandomdest ()
 	{
-		return this.selctRandomDest ();
+		return this.selectRandomDest ();
 	}
 
 	/// <summary>
@@ -303,7 +304,7 @@ public class AntBrain : MonoBehaviour
 
 		// The second attack model is shown only while attacking a spider within 13 units. oldpos
 		// is not updated on this path.
-		if (this.tartgameobject != null && this.tartgameobject.tag == "spider" && this.mode == 6 && Vector3.Distance (this.tartgameobject.transform.position, this.transform.position) <= 13f) {
+		if (this.targetgameobject != null && this.targetgameobject.tag == "spider" && this.mode == 6 && Vector3.Distance (this.targetgameobject.transform.position, this.transform.position) <= 13f) {
 			
 			
 			
@@ -369,7 +370,7 @@ public class AntBrain : MonoBehaviour
 		}
 	}
 
-	void engeyupdate ()
+	void energyupdate ()
 	{
 		
 		if (mode == 100) {
@@ -391,7 +392,7 @@ public class AntBrain : MonoBehaviour
 					this.enegy = 500;
 					this.mode = 1;
 					this.Geschwindigkeit = 4f;
-					this.destination = selctRandomDest ();
+					this.destination = selectRandomDest ();
 					isondest = false;
 					
 					this.Invoke ("startwalk", 0.2f);
@@ -433,7 +434,7 @@ public class AntBrain : MonoBehaviour
 
 	void Update ()
 	{
-		this.doupadte ();
+		this.doTerrainOrientationUpdate ();
 		this.setupAnimation ();
 
 
@@ -458,7 +459,7 @@ public class AntBrain : MonoBehaviour
 				this.mode = 100;
 			}
 			
-			this.engeyupdate ();
+			this.energyupdate ();
 			
 			
 			
@@ -479,7 +480,7 @@ public class AntBrain : MonoBehaviour
 					this.Geschwindigkeit = 0;
 					
 					this.headingDeltaAngle = 0f;
-					this.destination = selctRandomDest ();
+					this.destination = selectRandomDest ();
 					
 					this.Invoke ("startwalk", 0.2f);
 					
@@ -554,7 +555,7 @@ public class AntBrain : MonoBehaviour
 					this.mode = 4;
 				} else {
 					
-					this.destination = selctRandomDest ();
+					this.destination = selectRandomDest ();
 					this.headingDeltaAngle = 0f;
 					
 					this.transform.LookAt (this.destination);
@@ -712,7 +713,7 @@ public class AntBrain : MonoBehaviour
 				if (dist <= 5f) {
 					this.navagent.Stop ();
 					
-					this.destination = selctRandomDest ();
+					this.destination = selectRandomDest ();
 					this.headingDeltaAngle = 0f;
 					this.transform.LookAt (this.destination);
 					
@@ -738,18 +739,18 @@ public class AntBrain : MonoBehaviour
 				if (this.navagent.isOnNavMesh) {
 					
 					
-					if (tartgameobject != null) {
+					if (targetgameobject != null) {
 												
-						this.navagent.destination = tartgameobject.transform.position;
+						this.navagent.destination = targetgameobject.transform.position;
 						
 						// A target sunk to y -10 or below, or tagged dead, is treated as gone and
 						// the ant goes back to wandering.
-						if (tartgameobject.transform.position.y <= -10f || tartgameobject.tag == "spider_dead") {
+						if (targetgameobject.transform.position.y <= -10f || targetgameobject.tag == "spider_dead") {
 							this.headingDeltaAngle = 0f;
 							this.mode = 1;
 							
 							this.navagent.Stop ();
-							this.destination = selctRandomDest ();
+							this.destination = selectRandomDest ();
 							this.headingDeltaAngle = 0f;
 							this.transform.LookAt (this.destination);
 							this.navagent.enabled = false;
@@ -767,7 +768,7 @@ public class AntBrain : MonoBehaviour
 						this.mode = 1;
 						
 						this.navagent.Stop ();
-						this.destination = selctRandomDest ();
+						this.destination = selectRandomDest ();
 						this.headingDeltaAngle = 0f;
 						this.transform.LookAt (this.destination);
 						this.Geschwindigkeit = 4f;
@@ -778,7 +779,7 @@ public class AntBrain : MonoBehaviour
 					
 					
 				} else {
-					this.destination = selctRandomDest ();
+					this.destination = selectRandomDest ();
 					this.headingDeltaAngle = 0f;
 					this.transform.LookAt (this.destination);
 					this.mode = 1;
@@ -793,9 +794,9 @@ public class AntBrain : MonoBehaviour
 				
 				this.navagent.speed = 10f;
 				
-				// Mode 6 reads tartgameobject every frame with no null check. The attacked insect
+				// Mode 6 reads targetgameobject every frame with no null check. The attacked insect
 				// must stay alive as an object and carry an insectAI component.
-				this.navagent.destination = this.tartgameobject.transform.position;
+				this.navagent.destination = this.targetgameobject.transform.position;
 				
 				
 				
@@ -808,10 +809,10 @@ public class AntBrain : MonoBehaviour
 				
 				
 				// The ant leaves the fight only once insectAI reports the target dead.
-				if (this.tartgameobject.GetComponent<insectAI> ().isdead) {
+				if (this.targetgameobject.GetComponent<insectAI> ().isdead) {
 					
 					this.navagent.Stop ();
-					this.destination = selctRandomDest ();
+					this.destination = selectRandomDest ();
 					this.headingDeltaAngle = 0f;
 					this.transform.LookAt (this.destination);
 					this.navagent.enabled = false;
@@ -851,7 +852,7 @@ public class AntBrain : MonoBehaviour
 					// At the dump point the carried stone is destroyed.
 					Destroy(this.target);
 					this.target = null;
-					this.navagent.destination = this.selctRandomDest();
+					this.navagent.destination = this.selectRandomDest();
 					
 					this.mode = 1;
 				}
@@ -865,7 +866,7 @@ public class AntBrain : MonoBehaviour
 				if (distance <= 3f) {
 					this.releaseManidbula();
 					this.target = null;
-					this.navagent.destination = this.selctRandomDest();
+					this.navagent.destination = this.selectRandomDest();
 					this.mode = 1;
 				}
 			}
@@ -879,7 +880,7 @@ public class AntBrain : MonoBehaviour
 				float distance = Vector3.Distance ( this.navagent.destination, this.transform.position);
 				
 				if (distance <= 5f) {
-					this.navagent.destination = this.selctRandomDest();
+					this.navagent.destination = this.selectRandomDest();
 				}
 			}
 		}
@@ -913,7 +914,7 @@ public class AntBrain : MonoBehaviour
 			if ( Vector3.Distance(this.navagent.destination, this.transform.position) <= 5f ) {
 				
 				this.mode = 1;
-				this.navagent.destination = this.selctRandomDest();
+				this.navagent.destination = this.selectRandomDest();
 				this.releaseManidbula();
 			}
 		}
@@ -936,7 +937,7 @@ public class AntBrain : MonoBehaviour
 	{
 		this.mode = 1;
 		// The returned destination is discarded here.
-		this.selctRandomDest();
+		this.selectRandomDest();
 	}
 
 	/// <summary>
@@ -994,8 +995,8 @@ public class AntBrain : MonoBehaviour
 	{
 		GameObject phero = Instantiate (GameObject.Find ("Pheromon"));
 		phero.transform.position = this.gameObject.transform.position;
-		phero.GetComponent<PheromonBehaviour> ().targetpositon = this.tartepos;
-		phero.GetComponent<PheromonBehaviour> ().tartegeGameObjct = this.tartgameobject;
+		phero.GetComponent<PheromonBehaviour> ().targetpositon = this.targetpos;
+		phero.GetComponent<PheromonBehaviour> ().tartegeGameObjct = this.targetgameobject;
 		
 		phero.GetComponent<PheromonBehaviour> ().isprefab = false;
 		this.isset = false;
@@ -1008,7 +1009,7 @@ public class AntBrain : MonoBehaviour
 		GameObject phero = Instantiate (GameObject.Find ("PheromonB"));
 		phero.transform.position = this.gameObject.transform.position;
 		
-		phero.GetComponent<PheromonBehaviourB> ().tartegObject = this.tartgameobject;
+		phero.GetComponent<PheromonBehaviourB> ().tartegObject = this.targetgameobject;
 		
 		phero.GetComponent<PheromonBehaviourB> ().isprefab = false;
 		this.isset = false;
@@ -1025,7 +1026,7 @@ public class AntBrain : MonoBehaviour
 	{
 		if (this.obj == "zucker") {
 			// Each sugar pickup shrinks the sugar source by 0.5 on every axis.
-			this.tartgameobject.transform.localScale -= new Vector3 (0.5f, 0.5f, 0.5f);
+			this.targetgameobject.transform.localScale -= new Vector3 (0.5f, 0.5f, 0.5f);
 			
 			this.target = Instantiate (GameObject.Find ("zucarcube"));
 			this.target.transform.position = this.gameObject.transform.position + 2.5f * transform.forward;
@@ -1094,12 +1095,12 @@ public class AntBrain : MonoBehaviour
 					this.obj = "zucker";
 					this.navagent.Stop ();
 					
-					tartepos = col.gameObject.transform.position;
-					tartgameobject = col.gameObject;
+					targetpos = col.gameObject.transform.position;
+					targetgameobject = col.gameObject;
 					
 					
 					// The ant faces the sugar so the spawned piece appears between its mandibles.
-					this.transform.rotation = Quaternion.LookRotation (tartepos - this.transform.position);
+					this.transform.rotation = Quaternion.LookRotation (targetpos - this.transform.position);
 					
 					mode = 2;
 					
@@ -1137,10 +1138,10 @@ public class AntBrain : MonoBehaviour
 					
 					this.obj = "spider_dead";
 					
-					tartepos = col.gameObject.transform.position;
-					tartgameobject = col.gameObject;
+					targetpos = col.gameObject.transform.position;
+					targetgameobject = col.gameObject;
 					
-					this.transform.rotation = Quaternion.LookRotation (tartepos - this.transform.position);
+					this.transform.rotation = Quaternion.LookRotation (targetpos - this.transform.position);
 					
 					this.mode = 2;
 					
@@ -1149,12 +1150,12 @@ public class AntBrain : MonoBehaviour
 				
 				if (col.gameObject.tag == "pheromon" && this.mode != 5) {
 					this.navagent.enabled = true;
-					tartgameobject = col.gameObject.GetComponent<PheromonBehaviour> ().tartegeGameObjct;
+					targetgameobject = col.gameObject.GetComponent<PheromonBehaviour> ().tartegeGameObjct;
 					
-					if (tartgameobject != null) {
+					if (targetgameobject != null) {
 						// Trail targets that have fallen to y below -10 are ignored.
-						if (tartgameobject.transform.position.y >= -10f) {
-							this.navagent.destination = tartgameobject.transform.position;
+						if (targetgameobject.transform.position.y >= -10f) {
+							this.navagent.destination = targetgameobject.transform.position;
 							
 							this.navagent.speed = 8f;
 							
@@ -1170,13 +1171,13 @@ public class AntBrain : MonoBehaviour
 				
 				if (col.gameObject.tag == "pheromonB" && this.mode != 6) {
 					this.navagent.enabled = true;
-					tartgameobject = col.gameObject.GetComponent<PheromonBehaviourB> ().tartegObject;
+					targetgameobject = col.gameObject.GetComponent<PheromonBehaviourB> ().tartegObject;
 					
 					// Following a pheromonB trail uses agent speed 40, against 8 for a normal
 					// pheromon trail.
 					this.navagent.speed = 40f;
 					
-					this.navagent.destination = tartgameobject.transform.position;
+					this.navagent.destination = targetgameobject.transform.position;
 					
 					this.mode = 5;
 					
@@ -1192,11 +1193,11 @@ public class AntBrain : MonoBehaviour
 						
 						this.navagent.Stop ();
 						
-						tartepos = col.gameObject.transform.position;
+						targetpos = col.gameObject.transform.position;
 						
 						this.obj = "spider_dead";
 						
-						this.transform.rotation = Quaternion.LookRotation (tartepos - this.transform.position);
+						this.transform.rotation = Quaternion.LookRotation (targetpos - this.transform.position);
 						
 						this.mode = 2;
 						
@@ -1207,11 +1208,11 @@ public class AntBrain : MonoBehaviour
 						this.navagent.enabled = true;
 						this.navagent.destination = col.gameObject.transform.position;
 						
-						tartepos = col.gameObject.transform.position;
-						tartgameobject = col.gameObject;
+						targetpos = col.gameObject.transform.position;
+						targetgameobject = col.gameObject;
 						// Each trigger contact with a live spider or mantis takes 20 health from
 						// it.
-						tartgameobject.GetComponent<insectAI> ().health -= 20;
+						targetgameobject.GetComponent<insectAI> ().health -= 20;
 						
 						this.mode = 6;
 						
@@ -1227,8 +1228,8 @@ public class AntBrain : MonoBehaviour
 					this.navagent.enabled = true;
 					this.navagent.Stop ();
 					
-					tartepos = col.gameObject.transform.position;
-					this.transform.rotation = Quaternion.LookRotation (tartepos - this.transform.position);
+					targetpos = col.gameObject.transform.position;
+					this.transform.rotation = Quaternion.LookRotation (targetpos - this.transform.position);
 					this.obj = "zucker";
 					this.mode = 2;
 					
@@ -1241,12 +1242,12 @@ public class AntBrain : MonoBehaviour
 					this.navagent.enabled = true;
 					this.navagent.Stop ();
 					
-					tartepos = col.gameObject.transform.position;
+					targetpos = col.gameObject.transform.position;
 					// obj is set to a single space, which matches neither case in reset. In this
 					// case no carried piece is spawned.
 					this.obj = " ";
 					
-					this.transform.rotation = Quaternion.LookRotation (tartepos - this.transform.position);
+					this.transform.rotation = Quaternion.LookRotation (targetpos - this.transform.position);
 					
 					this.mode = 2;
 					
@@ -1260,8 +1261,8 @@ public class AntBrain : MonoBehaviour
 					this.navagent.enabled = true;
 					this.navagent.destination = col.gameObject.transform.position;
 					
-					tartgameobject = col.gameObject;
-					tartepos = col.gameObject.transform.position;
+					targetgameobject = col.gameObject;
+					targetpos = col.gameObject.transform.position;
 					
 					this.mode = 6;
 					
@@ -1415,7 +1416,7 @@ public class AntBrain : MonoBehaviour
 	/// Soldiers get a random point with x in 0 to 500 and z in 240 to 500, at terrain height.
 	/// Nurses get a point near a free nest chamber. Any other caste gets the origin.
 	/// </summary>
-	private Vector3 selctRandomDest ()
+	private Vector3 selectRandomDest ()
 	{
 		
 		float minX = 0f;
@@ -1501,20 +1502,20 @@ public class AntBrain : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Turns at 50 degrees per second until roateWinkel, 180 by default, is reached, then hands
+	/// Turns at 50 degrees per second until rotateWinkel, 180 by default, is reached, then hands
 	/// over to mode 4.
 	/// </summary>
 	private void Rotate ()
 	{
 		
-		if (!(currentRiation >= roateWinkel)) {
+		if (!(currentRotation >= rotateWinkel)) {
 			transform.Rotate (Vector3.up * 50f * Time.deltaTime);
-			currentRiation += 50f * Time.deltaTime;
+			currentRotation += 50f * Time.deltaTime;
 		} else {
 			
 			mode = 4;
 			
-			currentRiation = 0f;
+			currentRotation = 0f;
 			
 			this.navagent.destination = Vector3.zero;
 			

@@ -35,7 +35,7 @@ public class Colony : MonoBehaviour
     private GameObject loadimage;
 
     private GameObject plants;
-    private GameObject selctor;
+    private GameObject selector;
 
     private GameObject exitdialog;
     private int z = 0;
@@ -122,7 +122,7 @@ public class Colony : MonoBehaviour
         GameObject.Find("Slider").GetComponent<Slider>().value = PlayerPrefs.GetInt("grafik", 0);
         img = GameObject.Find("Image_newant");
         btn = GameObject.Find("Button_newant");
-        selctor = GameObject.Find("Selector");
+        selector = GameObject.Find("Selector");
         plants = GameObject.Find("Plants");
         exitdialog = GameObject.Find("ExitDialog");
         exitdialog.SetActive(false);
@@ -140,7 +140,7 @@ public class Colony : MonoBehaviour
 
         }
         else{
-            selctor.SetActive(false);
+            selector.SetActive(false);
             GameObject.Find("Canvas_Select").GetComponent<Canvas>().enabled = false;
         }
         setBaseMapDist();
@@ -204,7 +204,7 @@ public class Colony : MonoBehaviour
         {
             loadimage.SetActive(true);
             GameObject.Find("Admanager").GetComponent<admanagerscript>().loadAd();
-            selctor.SetActive(false);
+            selector.SetActive(false);
             Invoke("restimag", 12);
 
             GameObject.Find("Canvas_Select").GetComponent<Canvas>().enabled = false;
@@ -245,14 +245,14 @@ public class Colony : MonoBehaviour
         PlayerPrefs.Save();
     }
     public void showSelector() {
-        selctor.SetActive(true);
+        selector.SetActive(true);
 
         GameObject.Find("Canvas_Select").GetComponent<Canvas>().enabled = true;
         GameObject.Find("Canvas").GetComponent<Canvas>().enabled = false;
         GameObject.Find("CanvasSize").GetComponent<Canvas>().enabled = false;
     }
     public void genertateAnt(){
-        selctor.SetActive(false);
+        selector.SetActive(false);
         GameObject.Find("Canvas").GetComponent<Canvas>().enabled = true;
         ants = PlayerPrefs.GetInt("colonysize", 6);
         maxpart = ants / 2;

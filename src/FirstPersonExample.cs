@@ -67,7 +67,7 @@ public class FirstPersonExample : MonoBehaviour
     /// <summary>
     /// Blocks releaseManidbula from running again until stopani runs, one second after an attack.
     /// </summary>
-    private bool relaseisokay = true;
+    private bool releaseisokay = true;
 
     private Vector3 destination;
 
@@ -189,7 +189,7 @@ public class FirstPersonExample : MonoBehaviour
     void Update()
     {
 
-        upadteProgressUi();
+        updateProgressUi();
 
         helath = helath - hspeed * Time.deltaTime;
         food = food - fspeed * Time.deltaTime;
@@ -305,7 +305,7 @@ public class FirstPersonExample : MonoBehaviour
 
         // A nearby ant that is not yet following loses its follow buttons and status panel once it
         // is 14 or more units away.
-        if (detetctDistans && !isFollow)
+        if (detectDistance && !isFollow)
         {
             if (followerAnt != null && Vector3.Distance(followerAnt.transform.position, transform.position) >= 14)
             {
@@ -319,7 +319,7 @@ public class FirstPersonExample : MonoBehaviour
 
                 animalstatus.SetActive(false);
                 followerAnt = null;
-                detetctDistans = false;
+                detectDistance = false;
 
 
             }
@@ -365,43 +365,42 @@ public class FirstPersonExample : MonoBehaviour
 
         RaycastHit hit;
         Ray ray;
-        Vector3 rdirec = Vector3.down;
-        Vector3 tdf = GetTerrainNormal();
+        Vector3 groundNormal = GetTerrainNormal();
         // Probes 2.3 units down from a point 3.5 units ahead. Over a "roof" object the ground
         // normal is world up, so the body stays level there instead of following the terrain.
-        ray = new Ray(transform.position + transform.forward * 3.5f, rdirec);
+        ray = new Ray(transform.position + transform.forward * 3.5f, Vector3.down);
 
         if (Physics.Raycast(ray, out hit, 2.3f))
         {
             if (hit.transform.gameObject.tag == "roof")
             {
-                tdf = Vector3.up;
+                groundNormal = Vector3.up;
             }
         }
         else
         {
-            tdf = GetTerrainNormal();
+            groundNormal = GetTerrainNormal();
         }
 
         float yRotationDelta = InputManager.GetAxis("Joystick", "Horizontal") * Time.deltaTime * 30.0f;
         Quaternion rotator = Quaternion.AngleAxis(yRotationDelta, transform.up);
         // Tilt to the ground normal first, then yaw around the new up axis. In the opposite order
         // the yaw would use the old tilted up axis.
-        transform.rotation = Quaternion.FromToRotation(transform.up, tdf) * transform.rotation;
+        transform.rotation = Quaternion.FromToRotation(transform.up, groundNormal) * transform.rotation;
         transform.rotation = rotator * transform.rotation;
     }
 
 
 
 
-    private bool tarsrot = false;
+    private bool orientToTerrain = false;
 
     /// <summary>
     /// Slerps towards a rotation that keeps the current heading flat and tilts it onto the terrain
     /// normal. Time.deltaTime / 0.2 closes about one fifth of the remaining gap for every 0.2
     /// seconds.
     /// </summary>
-    private void doupadte()
+    private void doTerrainOrientationUpdate()
     {
         Vector3 n = GetTerrainNormal();
         Vector3 forward = myTransform.forward;
@@ -437,9 +436,9 @@ public class FirstPersonExample : MonoBehaviour
         // Pitch is accumulated in steps of 12 degrees per unit of input and held within ±60
         // degrees. The value is stored but not applied to any transform here.
         rotation = Mathf.Clamp(rotation, -60, 60);
-        if (tarsrot)
+        if (orientToTerrain)
         {
-            doupadte();
+            doTerrainOrientationUpdate();
         }
     }
 
@@ -520,7 +519,7 @@ public class FirstPersonExample : MonoBehaviour
 
     }
 
-    private bool detetctDistans = false;
+    private bool detectDistance = false;
 
     private bool queenfollow;
     public void clicktoUNFolliw()
@@ -633,7 +632,7 @@ public class FirstPersonExample : MonoBehaviour
     /// Shows the health of a spider or mantis within 18 units, or the protein left on one that is
     /// dead. Beyond that range the panel is hidden and the enemy is forgotten.
     /// </summary>
-    private void upadteProgressUi()
+    private void updateProgressUi()
     {
         if (isenemy && targetSpider != null)
         {
@@ -693,7 +692,7 @@ public class FirstPersonExample : MonoBehaviour
         {
             followerAnt = col.gameObject;
             queenfollow = false;
-            detetctDistans = true;
+            detectDistance = true;
             GameObject.Find("btnFollow").GetComponent<Image>().enabled = true;
             GameObject.Find("btnFollow").GetComponent<Button>().enabled = true;
         }
@@ -703,7 +702,7 @@ public class FirstPersonExample : MonoBehaviour
             {
                 followerAnt = col.gameObject;
                 queenfollow = true;
-                detetctDistans = true;
+                detectDistance = true;
                 GameObject.Find("btnFollowqueen").GetComponent<Image>().enabled = true;
                 GameObject.Find("btnFollowqueen").GetComponent<Button>().enabled = true;
             }
@@ -931,7 +930,7 @@ public class FirstPersonExample : MonoBehaviour
     /// </summary>
     public void releaseManidbula()
     {
-        if (relaseisokay)
+        if (releaseisokay)
         {
             GameObject.Find("attcksound").GetComponent<AudioSource>().Play();
             if (isenemy && targetSpider != null)
@@ -955,7 +954,7 @@ public class FirstPersonExample : MonoBehaviour
 
                 GameObject.Find("antplayer").GetComponent<Animation>().Play("recluse_spider_attack");
 
-                relaseisokay = false;
+                releaseisokay = false;
                 flag = false;
 
                 Invoke("stopani", 1f);
@@ -1005,7 +1004,7 @@ public class FirstPersonExample : MonoBehaviour
     {
         GameObject.Find("antplayer").GetComponent<Animation>().Play("recluse_spider_idle");
         flag = true;
-        relaseisokay = true;
+        releaseisokay = true;
 
     }
 
@@ -1133,22 +1132,22 @@ public class FirstPersonExample : MonoBehaviour
     public void getAntforGrub()
     {
         GameObject[] antlist = GameObject.FindGameObjectsWithTag("ant");
-        bool safs = true;
-        int rds = 1;
+        bool searching = true;
+        int index = 1;
         if (!System.Array.Exists(antlist, a => a.GetComponent<AntBrain>().antcaste == "nurse" && a.GetComponent<AntBrain>().mode == 1))
         {
             return;
         }
-        while (safs)
+        while (searching)
         {
-            rds = Random.Range(0, antlist.Length);
-            if (antlist[rds].GetComponent<AntBrain>().antcaste == "nurse" && antlist[rds].GetComponent<AntBrain>().mode == 1)
+            index = Random.Range(0, antlist.Length);
+            if (antlist[index].GetComponent<AntBrain>().antcaste == "nurse" && antlist[index].GetComponent<AntBrain>().mode == 1)
             {
-                safs = false;
+                searching = false;
             }
         }
-        antlist[rds].GetComponent<AntBrain>().grubPos = objectforAnt;
-        antlist[rds].GetComponent<AntBrain>().mode = 11;
+        antlist[index].GetComponent<AntBrain>().grubPos = objectforAnt;
+        antlist[index].GetComponent<AntBrain>().mode = 11;
 
     }
     #endregion

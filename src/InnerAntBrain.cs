@@ -33,7 +33,8 @@ public class InnerAntBrain : MonoBehaviour {
 		weakness = UnityEngine.Random.Range(0, 3);
 		navagent.destination = getdest();
 		if (anttype == "nurse3") {
-			// doupadte sets the rotation itself, so the agent must not also turn the ant.
+			// doTerrainOrientationUpdate sets the rotation itself, so the agent must not also turn the
+			// ant.
 			navagent.updateRotation = false;
 			lookRotation = transform.rotation;
 		}
@@ -76,7 +77,7 @@ public class InnerAntBrain : MonoBehaviour {
 		return terrain.terrainData.GetInterpolatedNormal(relative.x,relative.y);
 	}
 
-	void doupadte() {
+	void doTerrainOrientationUpdate() {
 
 		Vector3 normal = GetTerrainNormal();
 		
@@ -88,10 +89,10 @@ public class InnerAntBrain : MonoBehaviour {
 
 		if (dir.magnitude > 0.1f && normal.magnitude > 0.1f) {
 
-			Quaternion slopeRotation = Quaternion.LookRotation(dir, Vector3.up);
+			Quaternion headingRotation = Quaternion.LookRotation(dir, Vector3.up);
 			Quaternion upRotation = Quaternion.FromToRotation(Vector3.up, normal);
 			// multiply the 2 rotations together (keeping them in the correct order)
-			lookRotation = upRotation * slopeRotation;
+			lookRotation = upRotation * headingRotation;
 		}
 
 		// Slerp towards the new rotation, so it takes 0.2 secs to go from our current rotation to the new one
@@ -118,17 +119,17 @@ public class InnerAntBrain : MonoBehaviour {
 			Vector3 randomDirection =  new Vector3(UnityEngine.Random.insideUnitCircle.x * 40, 5, UnityEngine.Random.insideUnitCircle.y * 40);
 			// Range with ints excludes 5, so 0 to 4; 0 falls through to the queen chamber, giving
 			// each of five chambers one chance in five.
-			int rra = UnityEngine.Random.Range(0, 5);
-			if (rra == 1) {
+			int chamber = UnityEngine.Random.Range(0, 5);
+			if (chamber == 1) {
 				return randomDirection + eingangskammer;
 			}
-			if (rra == 2) {
+			if (chamber == 2) {
 				return randomDirection + speisekammer;
 			}
-			if (rra == 3) {
+			if (chamber == 3) {
 				return randomDirection + speisekammer2;
 			}
-			if (rra == 4) {
+			if (chamber == 4) {
 				return randomDirection + speisekammer3;
 			}
 			return randomDirection + königinkammer;
@@ -150,7 +151,7 @@ public class InnerAntBrain : MonoBehaviour {
 		}
 		oldpos = transform.position;
 		if (anttype == "nurse3") {
-			doupadte();
+			doTerrainOrientationUpdate();
 		}
 		if (mode == 1) {
 			float dist = Vector3.Distance(navagent.destination, transform.position);

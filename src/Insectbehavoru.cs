@@ -15,7 +15,7 @@ public class Insectbehavoru : MonoBehaviour
 	private int mode = 1;
 	public GameObject target;
 
-	private bool falg = true;
+	private bool flag = true;
 	private bool playani = true;
 	private bool deathflag = true;
 
@@ -47,17 +47,14 @@ public class Insectbehavoru : MonoBehaviour
 	/// Tilts the insect to match the ground while it faces its steering target. Rotation is set
 	/// here by hand, which is why the agent's own rotation is turned off in Start.
 	/// </summary>
-	void doupadte()
+	void doTerrainOrientationUpdate()
 	{
-		Vector3 direction = Vector3.down;
-
-
 		Vector3 terrainNormal = GetTerrainNormal();
 
 
 		// Casts straight down from 4.4 units ahead, reaching 2.3 units. A hit on an object tagged
 		// "roof" replaces the terrain normal with flat up, so the insect stays level there.
-		Ray ray = new Ray(transform.position + transform.forward * 4.4f, direction);
+		Ray ray = new Ray(transform.position + transform.forward * 4.4f, Vector3.down);
 
 		RaycastHit hit;
 
@@ -170,7 +167,7 @@ public class Insectbehavoru : MonoBehaviour
 	{
 		FindChild(this.gameObject.name, "Helathtxt").GetComponent<TextMesh>().text = "Heatlh: " + healt.ToString();
 
-		doupadte();
+		doTerrainOrientationUpdate();
 		// Clearing deathflag keeps the death clip and the delayed destroy from being scheduled
 		// more than once. The object is destroyed 0.6 s later.
 		if (healt <= 0 && deathflag)

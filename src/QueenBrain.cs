@@ -16,8 +16,8 @@ public class QueenBrain : MonoBehaviour {
         navagent= this.gameObject.GetComponent<NavMeshAgent>();
         animator = this.gameObject.GetComponent<Animation>();
         weakness = UnityEngine.Random.Range(0,3);
-        // Rotation is set in doupadte so the body can tilt to the ground; the agent must not
-        // overwrite it.
+        // Rotation is set in doTerrainOrientationUpdate so the body can tilt to the ground; the agent
+        // must not overwrite it.
         navagent.updateRotation = false;
         navagent.updatePosition = true;
         lookRotation = transform.rotation;
@@ -32,7 +32,7 @@ public class QueenBrain : MonoBehaviour {
 
 
     }
-    void doupadte()
+    void doTerrainOrientationUpdate()
     {
         var normal = GetTerrainNormal();
         var forward =navagent.steeringTarget-transform.position;
@@ -40,10 +40,10 @@ public class QueenBrain : MonoBehaviour {
         forward.y = 0;
         if (forward.magnitude > 0.1f && normal.magnitude > 0.1f)
         {
-            var n2 = Quaternion.LookRotation(forward, Vector3.up);
-            var n1 = Quaternion.FromToRotation(Vector3.up, normal);
+            var headingRotation = Quaternion.LookRotation(forward, Vector3.up);
+            var slopeRotation = Quaternion.FromToRotation(Vector3.up, normal);
             // Yaw toward the steering target first, then tilt that frame onto the terrain normal.
-            lookRotation = n1 * n2;
+            lookRotation = slopeRotation * headingRotation;
 
         }
         // About a 0.2 s ease: at 60 fps each frame moves 1/60/0.2 ≈ 0.083 of the way.
@@ -64,7 +64,7 @@ public class QueenBrain : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         
-        doupadte();
+        doTerrainOrientationUpdate();
         if (mode == 1)
         {
             var dist = Vector3.Distance(navagent.destination, this.transform.position);

@@ -21,7 +21,7 @@ public class insectAI : MonoBehaviour {
 	public float compressionrate=0.4f;
 	public int startsize=10;
 	public int foodsize=10;
-	private Vector3 currentdestiantion;
+	private Vector3 currentdestination;
 	private float redestdistance=10.0f;
 	NavMeshAgent navagent;
 	public int mode;
@@ -39,21 +39,21 @@ public class insectAI : MonoBehaviour {
 		navagent=GetComponent<NavMeshAgent>();
 		foodsize = startsize;
 		health=startHealth;
-		currentdestiantion=selectNewDestitantion();
+		currentdestination=selectNewDestination();
 		oldPos = transform.position;
-		// Rotation comes from doTerrainOrientationUpadte, so the agent only moves the position.
+		// Rotation comes from doTerrainOrientationUpdate, so the agent only moves the position.
 		navagent.updateRotation=false;
 
 		if(isdead)
 		{
 			mode=2;
 		}
-		navagent.destination = currentdestiantion;
+		navagent.destination = currentdestination;
 	}
 
 	void Update () 
 	{
-		doTerrainOrientationUpadte();
+		doTerrainOrientationUpdate();
 		
 		if (mode==0) {
 			IdleMode();
@@ -91,11 +91,11 @@ public class insectAI : MonoBehaviour {
 	{
 		if(Vector3.Distance(navagent.destination,transform.position) <=  redestdistance)
 		{
-			currentdestiantion=selectNewDestitantion();
-			navagent.destination=currentdestiantion;
+			currentdestination=selectNewDestination();
+			navagent.destination=currentdestination;
 		}else
 		{
-			navagent.destination=currentdestiantion;	
+			navagent.destination=currentdestination;	
 		}
 	
 	}
@@ -107,7 +107,7 @@ public class insectAI : MonoBehaviour {
 		// attack_dist ahead of the target.
 		if (dis >= 100.0f) {
 			mode=0;
-			currentdestiantion=selectNewDestitantion();
+			currentdestination=selectNewDestination();
 		}else{
 			if (dis <= 15) {
 				navagent.Stop();
@@ -238,7 +238,7 @@ public class insectAI : MonoBehaviour {
 	
 	
 	
-	Vector3 selectNewDestitantion()
+	Vector3 selectNewDestination()
 	{
 		// Separate draws per axis give x in -816..1184 and z in -612..1388.
 		float r1=Random.insideUnitCircle.x*1000+184;
@@ -257,14 +257,13 @@ public class insectAI : MonoBehaviour {
 		
 		return terrain.terrainData.GetInterpolatedNormal(normalizedPos.x, normalizedPos.y);
 	}
-	void doTerrainOrientationUpadte()
+	void doTerrainOrientationUpdate()
 	{
 		
 
-		Vector3 down = Vector3.down;
 		RaycastHit hit;
 		Vector3 terrainNormal=GetTerrainNormal();
-		Ray ray = new Ray(transform.position + transform.forward*4.4f,down);			
+		Ray ray = new Ray(transform.position + transform.forward*4.4f,Vector3.down);			
 		// Over a "roof"-tagged object 4.4 units ahead, the creature stays upright instead of
 		// following the terrain.
 		if (Physics.Raycast(ray, out hit, 2.3f))

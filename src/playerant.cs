@@ -18,7 +18,7 @@ public class playerant : MonoBehaviour {
 	/// Aligns up with the terrain normal under the current position, keeping the horizontal
 	/// heading, easing by deltaTime/0.2 per call.
 	/// </summary>
-	void doupadte()
+	void doTerrainOrientationUpdate()
 	{
 	
 		Vector3 normal=GetTerrainNormal();

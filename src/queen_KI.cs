@@ -45,7 +45,7 @@ public class queen_KI: MonoBehaviour {
 		return terrain.terrainData.GetInterpolatedNormal(TerrainSamplePoint.x, TerrainSamplePoint.y);
 	}
 	
-		void doupadte()
+		void doTerrainOrientationUpdate()
 	{
 		Vector3 normal = GetTerrainNormal();
 
@@ -93,7 +93,7 @@ public class queen_KI: MonoBehaviour {
 
 
 	void Update () 
-	{	doupadte();
+	{	doTerrainOrientationUpdate();
 		if(mode == 1){
 
 			
